@@ -1,0 +1,31 @@
+namespace ToolboxLibrary
+{
+    partial class DataControl
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Component Designer generated code
+
+        private void InitializeComponent()
+        {
+            this.SuspendLayout();
+            // 
+            // DataControl
+            // 
+            this.DoubleBuffered = true;
+            this.Name = "DataControl";
+            this.ResumeLayout(false);
+        }
+
+        #endregion
+    }
+}
