@@ -12,8 +12,6 @@ using System.Windows.Forms;
 
 using XPTable.Models;           // necessario per accedere a ColumnModel e TableModel
 using XPTable.Renderers;        // necessario per per definire il renderer
-using XPTable.Editors;
-using XPTable.Events;
 
 using MultiLang;
 
@@ -559,8 +557,8 @@ namespace ToolboxLibrary
             {
                 backImageIndex = value;
                 // The index is one-based into titleImageList: index 2 shows Images[1]. Zero,
-                // negative values, and values at or above the image count clear the header image.
-                if (backImageIndex <= 0 || backImageIndex >= titleImageList.Images.Count)
+                // negative values, and values above the image count clear the header image.
+                if (backImageIndex <= 0 || backImageIndex > titleImageList.Images.Count)
                 {
                     flatRenderer.HeaderImage = null;
                 }

@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Windows.Forms.Design;
 using System.Windows.Forms.Design.Behavior;
 using System.Windows.Forms;
-using WinAPI;
 using MultiLang;
 using MLRuntime;
 using GExtensions;
@@ -26,7 +25,7 @@ namespace ToolboxLibrary
         private ImageLayout imageLayout;
         private bool defaultBackGround;
         private Guid _Guid = Guid.NewGuid();
-        private FadeType fadeType;
+        private WinAPI.FadeType fadeType;
         public Guid Guid { get { return _Guid; } set { _Guid = value; } }
 
         private String _ControlName = String.Empty;
