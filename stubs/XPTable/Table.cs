@@ -227,7 +227,7 @@ namespace XPTable.Models
                     foreach (Column column in ColumnModel.Columns)
                     {
                         Rectangle cell = new Rectangle(x, 0, column.Width, header.Height);
-                        g.DrawString(column.Text, renderer.Font ?? HeaderFont ?? Font, fore, cell, sf);
+                        g.DrawString(column.Text, renderer.Font ?? HeaderFont ?? Font, fore, Rectangle.Inflate(cell, -2, 0), sf);
                         if (configMode)
                             g.DrawRectangle(Pens.Gray, cell.X, cell.Y, cell.Width - 1, cell.Height - 1);
                         x += column.Width;
@@ -256,7 +256,7 @@ namespace XPTable.Models
                     using (StringFormat sf = Format(column.Alignment, column.Trimming))
                     {
                         sf.FormatFlags |= StringFormatFlags.NoWrap;
-                        g.DrawString(cell.Text, CellFont(cell), fore, bounds, sf);
+                        g.DrawString(cell.Text, CellFont(cell), fore, Rectangle.Inflate(bounds, -2, 0), sf);
                     }
                     if (configMode)
                         g.DrawRectangle(Pens.Gray, bounds.X, bounds.Y, bounds.Width - 1, bounds.Height - 1);
