@@ -1384,6 +1384,7 @@ namespace ToolboxLibrary
             {
                 // pare che il dato non sia valido
             }
+            totalRowData = tableModelGrid.Rows.Count;
             // Layout resumes and the grid repaints even if parsing threw part-way; rows added
             // before the failure stay visible.
             this.dataGridView.ResumeLayout();

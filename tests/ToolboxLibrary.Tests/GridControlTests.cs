@@ -103,6 +103,14 @@ public class GridControlTests
     }
 
     [Fact]
+    public void MaxHeightHoldsTheDataRowsPlusFive()
+    {
+        GridControl grid = new GridControl();
+        Send(grid, Finish);
+        Assert.Equal(7 * grid.RowHeight + grid.HeaderHeight, grid.MaxHeight);
+    }
+
+    [Fact]
     public void RowsStartAtStartRankPosition()
     {
         GridControl grid = new GridControl { StartRankPosition = 2 };
