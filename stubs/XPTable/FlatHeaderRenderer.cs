@@ -14,7 +14,6 @@ namespace XPTable.Renderers
         {
             BackColor = SystemColors.Control;
             ForeColor = SystemColors.ControlText;
-            Trimming = StringTrimming.EllipsisCharacter;
         }
 
         public Image HeaderImage { get; set; }

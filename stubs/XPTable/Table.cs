@@ -16,7 +16,6 @@ namespace XPTable.Models
         public VScrollBar vScrollBar = new VScrollBar();
 
         private TableModel tableModel;
-        private BorderStyle borderStyle = BorderStyle.Fixed3D;
         private bool configMode;
 
         public Table()
@@ -67,11 +66,7 @@ namespace XPTable.Models
             }
         }
 
-        public BorderStyle BorderStyle
-        {
-            get { return borderStyle; }
-            set { borderStyle = value; Invalidate(); }
-        }
+        public BorderStyle BorderStyle { get; set; }
 
         /// <summary>
         /// Outlines every cell, as a table being laid out shows them.
