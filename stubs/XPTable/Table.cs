@@ -16,6 +16,7 @@ namespace XPTable.Models
         public VScrollBar vScrollBar = new VScrollBar();
 
         private TableModel tableModel;
+        private ColumnHeaderStyle headerStyle;
         private bool configMode;
 
         public Table()
@@ -42,7 +43,6 @@ namespace XPTable.Models
         public bool FullRowSelect { get; set; }
         public Font HeaderFont { get; set; }
         public FlatHeaderRenderer HeaderRenderer { get; set; }
-        public ColumnHeaderStyle HeaderStyle { get; set; }
         public bool HideSelection { get; set; }
         public bool Scrollable { get; set; }
         public Color SelectionBackColor { get; set; }
@@ -67,6 +67,15 @@ namespace XPTable.Models
         }
 
         public BorderStyle BorderStyle { get; set; }
+
+        /// <summary>
+        /// None hides the header.
+        /// </summary>
+        public ColumnHeaderStyle HeaderStyle
+        {
+            get { return headerStyle; }
+            set { headerStyle = value; Invalidate(); }
+        }
 
         /// <summary>
         /// Outlines every cell, as a table being laid out shows them.
