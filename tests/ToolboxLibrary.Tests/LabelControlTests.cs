@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 using ToolboxLibrary;
@@ -20,10 +21,10 @@ public class LabelControlTests
         return label;
     }
 
-    static Rectangle InkOf(LabelControl label)
+    static Rectangle InkOf(LabelControl label, Func<Color, bool> isInk = null)
     {
         using (Host.Show(label))
-            return Host.Ink(Host.Render(label), Host.IsDark);
+            return Host.Ink(Host.Render(label), isInk ?? Host.IsDark);
     }
 
     [Fact]
@@ -87,18 +88,12 @@ public class LabelControlTests
         plain.Image = Host.Solid(Color.Red, 10, 10);
 
         // Scaled images blur their edges by a few pixels.
-        Rectangle stretched = InkOf2(stretch);
+        Rectangle stretched = InkOf(stretch, Host.IsRed);
         Assert.True(stretched.Width > 180 && stretched.Height > 30);
-        Rectangle zoomed = InkOf2(zoom);
+        Rectangle zoomed = InkOf(zoom, Host.IsRed);
         Assert.InRange(zoomed.Left, 78, 86);
         Assert.InRange(zoomed.Right, 114, 122);
-        Assert.Equal(new Rectangle(0, 0, 10, 10), InkOf2(plain));
-    }
-
-    static Rectangle InkOf2(LabelControl label)
-    {
-        using (Host.Show(label))
-            return Host.Ink(Host.Render(label), Host.IsRed);
+        Assert.Equal(new Rectangle(0, 0, 10, 10), InkOf(plain, Host.IsRed));
     }
 
     [Fact]
