@@ -896,7 +896,7 @@ namespace ToolboxLibrary
                 MultiLang.ml.ml_string(28, "Tempo Limite") + "|" +
                 MultiLang.ml.ml_string(29, "Tempo Massimo F2") + "|" +
                 MultiLang.ml.ml_string(30, "Tempo Limite F2") + "|" +
-                MultiLang.ml.ml_string(18, "Gruppo") + "|" +
+                MultiLang.ml.ml_string(115, "Gruppo in Corsa") + "|" +
                 MultiLang.ml.ml_string(33, "Tempo 1a Fase") + "|" +
                 MultiLang.ml.ml_string(31, "Fase") + "|" +
                 MultiLang.ml.ml_string(32, "Nome Gara") + "|" +
@@ -1029,7 +1029,7 @@ namespace ToolboxLibrary
                     return MultiLang.ml.ml_string(30, "Tempo Limite F2");
 
                 case DataType.RunningGroup :
-                    return MultiLang.ml.ml_string(18, "Gruppo");
+                    return MultiLang.ml.ml_string(115, "Gruppo in Corsa");
 
                 case DataType.FirstPhaseTime:
                     return MultiLang.ml.ml_string(33, "Tempo 1a Fase");
@@ -1304,7 +1304,7 @@ namespace ToolboxLibrary
                                                                                                                                 TypeDataControl = DataType.HorseLimitTime2;
                                                                                                                             }
                                                                                                                             else
-                                                                                                                                if (typeDataControl == MultiLang.ml.ml_string(18, "Gruppo"))
+                                                                                                                                if (typeDataControl == MultiLang.ml.ml_string(115, "Gruppo in Corsa"))
                                                                                                                                 {
                                                                                                                                     TypeDataControl = DataType.RunningGroup;
                                                                                                                                 }

@@ -111,7 +111,7 @@ namespace ToolboxLibrary
                 ml.ml_string(28, "Tempo Limite") + "|" +
                 ml.ml_string(29, "Tempo Massimo F2") + "|" +
                 ml.ml_string(30, "Tempo Limite F2") + "|" +
-                ml.ml_string(18, "Gruppo") + "|" +
+                ml.ml_string(115, "Gruppo in Corsa") + "|" +
                 ml.ml_string(33, "Tempo 1a Fase") + "|" +
                 ml.ml_string(31, "Fase") + "|" +
                 ml.ml_string(32, "Nome Gara") + "|" +
@@ -240,7 +240,7 @@ namespace ToolboxLibrary
                     return ml.ml_string(30, "Tempo Limite F2");
 
                 case DataType.RunningGroup:
-                    return ml.ml_string(18, "Gruppo");
+                    return ml.ml_string(115, "Gruppo in Corsa");
 
                 case DataType.FirstPhaseTime:
                     return ml.ml_string(33, "Tempo 1a Fase");
@@ -436,7 +436,7 @@ namespace ToolboxLibrary
             else if (typeDataControl == ml.ml_string(30, "Tempo Limite F2"))
                 TypeDataControl = DataType.HorseLimitTime2;
 
-            else if (typeDataControl == ml.ml_string(18, "Gruppo"))
+            else if (typeDataControl == ml.ml_string(115, "Gruppo in Corsa"))
                 TypeDataControl = DataType.RunningGroup;
 
             else if (typeDataControl == ml.ml_string(33, "Tempo 1a Fase"))

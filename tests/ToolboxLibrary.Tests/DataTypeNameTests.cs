@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using ToolboxLibrary;
 using Xunit;
 
@@ -13,22 +14,28 @@ public class DataTypeNameTests
         data.DataChanged += delegate { dataChanges++; };
         title.DataChanged += delegate { titleChanges++; };
 
+        HashSet<DataType> dataTypes = new HashSet<DataType>(), titleTypes = new HashSet<DataType>();
         string[] dataNames = data.GetDropDownList().Split('|');
         foreach (string name in dataNames)
         {
             data.SetTypeDataControlFromString(name);
             Assert.Equal(name, data.GetTypeDataControlString());
+            dataTypes.Add(data.TypeDataControl);
         }
         string[] titleNames = title.GetDropDownList().Split('|');
         foreach (string name in titleNames)
         {
             title.SetTypeDataControlFromString(name);
             Assert.Equal(name, title.GetTypeDataControlString());
+            titleTypes.Add(title.TypeDataControl);
         }
 
         Assert.Equal(dataNames.Length, dataChanges);
         Assert.Equal(titleNames.Length, titleChanges);
         Assert.Equal(Enum.GetValues(typeof(DataType)).Length, dataNames.Length);
+        // Each name picks a type of its own.
+        Assert.Equal(dataNames.Length, dataTypes.Count);
+        Assert.Equal(titleNames.Length, titleTypes.Count);
     }
 
     [Fact]
