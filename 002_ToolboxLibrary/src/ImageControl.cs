@@ -144,10 +144,18 @@ namespace ToolboxLibrary
             {
                 lock (obj)
                 {
+                    // The previous clone leaves the animator and is released.
+                    if (this.image != null)
+                    {
+                        ImageAnimator.StopAnimate(this.image, onFrameChange);
+                        this.image.Dispose();
+                    }
+
                     // Null clears the stored image and returns before any animation setup.
                     if (value == null)
                     {
                         this.image = null;
+                        Invalidate();
                         return;
                     }
 
@@ -161,6 +169,7 @@ namespace ToolboxLibrary
 
                     // 3) Animate the remembered image
                     ImageAnimator.Animate(this.image, onFrameChange);
+                    Invalidate();
                 }
             }
         }
@@ -169,7 +178,8 @@ namespace ToolboxLibrary
         {
             // The whole client area is filled first, so areas left uncovered by Zoom or Normal
             // layout show BackColor.
-            e.Graphics.FillRectangle(new SolidBrush(this.BackColor), this.ClientRectangle);
+            using (SolidBrush backBrush = new SolidBrush(this.BackColor))
+                e.Graphics.FillRectangle(backBrush, this.ClientRectangle);
             Graphics g = e.Graphics;
 
             // BackgroundImageLayout, not Image, selects how Image is drawn.
@@ -218,8 +228,11 @@ namespace ToolboxLibrary
         /// </summary>
         private void OnFrameChanged(object o, EventArgs e)
         {
-            // Make the next frame ready for rendering
-            ImageAnimator.UpdateFrames();
+            // Make the next frame ready for rendering, under the lock that painting holds
+            lock (obj)
+            {
+                ImageAnimator.UpdateFrames(image);
+            }
 
             // Show the new frame to the user
             Invalidate();

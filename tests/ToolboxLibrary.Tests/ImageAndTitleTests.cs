@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 using ToolboxLibrary;
@@ -24,6 +25,15 @@ public class ImageAndTitleTests
             Assert.Equal(Color.White.ToArgb(), zoomed.GetPixel(5, 25).ToArgb());
             Assert.True(Host.IsRed(plain.GetPixel(5, 5)));
             Assert.Equal(Color.White.ToArgb(), plain.GetPixel(50, 25).ToArgb());
+
+            // A new image or null releases the previous copy and repaints at once.
+            int invalidated = 0;
+            images[0].Invalidated += delegate { invalidated++; };
+            Image first = images[0].Image;
+            images[0].Image = Host.Solid(Color.Blue, 10, 10);
+            Assert.Throws<ArgumentException>(() => first.Width);
+            images[0].Image = null;
+            Assert.Equal(2, invalidated);
         }
         Assert.NotNull(new ImageControl().BackgroundImage);
     }
