@@ -1611,7 +1611,8 @@ namespace ToolboxLibrary
                         // previous one began. For example, with rect.Right = 200 and a digit width
                         // of 12, the last digit is drawn at 188 and the one before it at 176.
                         startX -= charWidth;
-                        e.Graphics.DrawString(ch.ToString(), Font, new SolidBrush(ForeColor), startX , letterHeight, strFormatTrimSpace);
+                        using (SolidBrush foreBrush = new SolidBrush(ForeColor))
+                            e.Graphics.DrawString(ch.ToString(), Font, foreBrush, startX , letterHeight, strFormatTrimSpace);
 
                         chWidthList.Add(charWidth);
                     }
@@ -1627,6 +1628,7 @@ namespace ToolboxLibrary
                     base.OnPaint(e);
                     break;
             }
+            strFormatTrimSpace.Dispose();
         }
 
         protected virtual void OnDataChanged(EventArgs e)

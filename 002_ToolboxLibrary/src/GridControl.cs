@@ -655,7 +655,7 @@ namespace ToolboxLibrary
                     if (headerVisible)
                     {
                         // Showing the header restores only the image chosen by index.
-                        if (backImageIndex <= 0)
+                        if (backImageIndex <= 0 || backImageIndex > titleImageList.Images.Count)
                         {
                             flatRenderer.HeaderImage = null;
                         }

@@ -90,7 +90,7 @@ namespace ToolboxLibrary
         }
 
 
-        [BrowsableAttribute(true), DefaultValue(0)]
+        [BrowsableAttribute(true), DefaultValue(100)]
         public int TempoAnimazione
         {
             get { return fadeTime; }

@@ -86,7 +86,7 @@ namespace ToolboxLibrary
             set { defaultBackGround = value; }
         }
 
-        [System.ComponentModel.DefaultValue(0)]
+        [System.ComponentModel.DefaultValue(100)]
         [Browsable(true)]
         public int TempoAnimazione
         {
@@ -305,7 +305,9 @@ namespace ToolboxLibrary
             if (RightToLeft == RightToLeft.No && _trimString)
                 finalString = Trim(finalString, this.Font, this.ClientSize.Width, g);
 
-            e.Graphics.DrawString(finalString, Font, new SolidBrush(ForeColor), tr, sf); 
+            using (SolidBrush foreBrush = new SolidBrush(ForeColor))
+                e.Graphics.DrawString(finalString, Font, foreBrush, tr, sf);
+            sf.Dispose();
         }
 
         /// <summary>

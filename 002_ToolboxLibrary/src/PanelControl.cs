@@ -88,7 +88,7 @@ namespace ToolboxLibrary
             // No Invalidate here; the change shows on the next repaint.
             set { defaultBackGround = value; }
         }
-        [DefaultValue(0)]
+        [DefaultValue(100)]
         [Browsable(true)]
         public int TempoAnimazione
         {
