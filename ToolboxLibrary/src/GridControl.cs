@@ -1,5 +1,3 @@
-#define NO_XPTABLE
-
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -232,9 +230,9 @@ namespace ToolboxLibrary
             set
             {
 
-                string t = string.Empty;
-                string t2 = string.Empty;
-                string t3 = string.Empty;
+                string finishData = string.Empty;
+                string intermediateData = string.Empty;
+                string startListData = string.Empty;
                 // The field is set before the switch so the switch, GetColumnTypeString and any
                 // later read see the new type.
                 _ColumnType = value;
@@ -269,17 +267,17 @@ namespace ToolboxLibrary
                                 // left, 1 center, 2 right; SetText skips the second), then data
                                 // lines. Lines are joined by "#$#" and fields by tabs. The
                                 // trailing lines of bare tabs become blank rows.
-                                t = "$STARTT0Rank\tNum\tTime\tGap\tName\tNat#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#1\t1\t5,00\t0,00\tATHELTE 1\tNAT#$#2\t2\t5,70\t+0,70\tATHELTE 2\tNAT#$#3\t3\t6,00\t+1,00\tATHELTE 3\tNAT#$#4\t4\t7,00\t+2,00\tATHELTE 4\tNAT#$#5\t5\t8,00\t+3,00\tATHELTE 5\tNAT#$#6\t6\t9,00\t+4,00\tATHELTE 6\tNAT#$#7\t7\t10,00\t+5,00\tATHELTE 7\tNAT#$#8\t8\t11,00\t+6,00\tATHELTE 8\tNAT#$#9\t9\t12,00\t+7,00\tATHELTE 9\tNAT#$#10\t10\t13,00\t+8,00\tATHELTE 10\tNAT#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t";
-                                t2 = "$STARTT1Rank\tNum\tTime\tGap\tName\tNat#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#1\t1\t1,00\t0,00\tATHELTE 1\tNAT#$#2\t2\t2,00\t+1,00\tATHELTE 2\tNAT#$#3\t3\t3,00\t+2,00\tATHELTE 3\tNAT#$#4\t4\t4,00\t+3,00\tATHELTE 4\tNAT#$#5\t5\t5,00\t+4,00\tATHELTE 5\tNAT#$#6\t6\t6,00\t+5,00\tATHELTE 6\tNAT#$#7\t7\t7,00\t+6,00\tATHELTE 7\tNAT#$#8\t8\t8,00\t+7,00\tATHELTE 8\tNAT#$#9\t9\t9,00\t+8,00\tATHELTE 9\tNAT#$#10\t10\t10,00\t+9,00\tATHELTE 10\tNAT#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t";
+                                finishData = "$STARTT0Rank\tNum\tTime\tGap\tName\tNat#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#1\t1\t5,00\t0,00\tATHELTE 1\tNAT#$#2\t2\t5,70\t+0,70\tATHELTE 2\tNAT#$#3\t3\t6,00\t+1,00\tATHELTE 3\tNAT#$#4\t4\t7,00\t+2,00\tATHELTE 4\tNAT#$#5\t5\t8,00\t+3,00\tATHELTE 5\tNAT#$#6\t6\t9,00\t+4,00\tATHELTE 6\tNAT#$#7\t7\t10,00\t+5,00\tATHELTE 7\tNAT#$#8\t8\t11,00\t+6,00\tATHELTE 8\tNAT#$#9\t9\t12,00\t+7,00\tATHELTE 9\tNAT#$#10\t10\t13,00\t+8,00\tATHELTE 10\tNAT#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t";
+                                intermediateData = "$STARTT1Rank\tNum\tTime\tGap\tName\tNat#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#1\t1\t1,00\t0,00\tATHELTE 1\tNAT#$#2\t2\t2,00\t+1,00\tATHELTE 2\tNAT#$#3\t3\t3,00\t+2,00\tATHELTE 3\tNAT#$#4\t4\t4,00\t+3,00\tATHELTE 4\tNAT#$#5\t5\t5,00\t+4,00\tATHELTE 5\tNAT#$#6\t6\t6,00\t+5,00\tATHELTE 6\tNAT#$#7\t7\t7,00\t+6,00\tATHELTE 7\tNAT#$#8\t8\t8,00\t+7,00\tATHELTE 8\tNAT#$#9\t9\t9,00\t+8,00\tATHELTE 9\tNAT#$#10\t10\t10,00\t+9,00\tATHELTE 10\tNAT#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t";
                                 // Start-list samples carry the shorter "$STARTL" prefix, which
                                 // matches the 7 characters SetText strips for a start-list grid.
-                                t3 = "$STARTLOrder\tBib\tSurname\tName\tNat\tDiscipl.\tS\tCategory\tClub#$#2\t2\t0\t0\t0\t0\t0\t0\t0#$#2\t2\t0\t0\t0\t0\t0\t0\t0#$#1\t1\tATHELTE 1\t\tNAT\t\t \t\t#$#2\t2\tATHELTE 2\t\tNAT\t\t \t\t#$#3\t3\tATHELTE 3\t\tNAT\t\t \t\t#$#4\t4\tATHELTE 4\t\tNAT\t\t \t\t#$#5\t5\tATHELTE 5\t\tNAT\t\t \t\t#$#6\t6\tATHELTE 6\t\tNAT\t\t \t\t#$#7\t7\tATHELTE 7\t\tNAT\t\t \t\t#$#8\t8\tATHELTE 8\t\tNAT\t\t \t\t#$#9\t9\tATHELTE 9\t\tNAT\t\t \t\t#$#";
+                                startListData = "$STARTLOrder\tBib\tSurname\tName\tNat\tDiscipl.\tS\tCategory\tClub#$#2\t2\t0\t0\t0\t0\t0\t0\t0#$#2\t2\t0\t0\t0\t0\t0\t0\t0#$#1\t1\tATHELTE 1\t\tNAT\t\t \t\t#$#2\t2\tATHELTE 2\t\tNAT\t\t \t\t#$#3\t3\tATHELTE 3\t\tNAT\t\t \t\t#$#4\t4\tATHELTE 4\t\tNAT\t\t \t\t#$#5\t5\tATHELTE 5\t\tNAT\t\t \t\t#$#6\t6\tATHELTE 6\t\tNAT\t\t \t\t#$#7\t7\tATHELTE 7\t\tNAT\t\t \t\t#$#8\t8\tATHELTE 8\t\tNAT\t\t \t\t#$#9\t9\tATHELTE 9\t\tNAT\t\t \t\t#$#";
                             }
                             else
                             {
-                                t = "$STARTT0Rank\tNum\tTime\tGap\tName\tNat#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#";
-                                t2 = "$STARTT1Rank\tNum\tTime\tGap\tName\tNat#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#";
-                                t3 = "$STARTLOrder\tBib\tSurname\tName\tNat\tDiscipl.\tS\tCategory\tClub#$#2\t2\t0\t0\t0\t0\t0\t0\t0#$#2\t2\t0\t0\t0\t0\t0\t0\t0#$#";
+                                finishData = "$STARTT0Rank\tNum\tTime\tGap\tName\tNat#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#";
+                                intermediateData = "$STARTT1Rank\tNum\tTime\tGap\tName\tNat#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#";
+                                startListData = "$STARTLOrder\tBib\tSurname\tName\tNat\tDiscipl.\tS\tCategory\tClub#$#2\t2\t0\t0\t0\t0\t0\t0\t0#$#2\t2\t0\t0\t0\t0\t0\t0\t0#$#";
                             }
                         }
                         else
@@ -287,15 +285,15 @@ namespace ToolboxLibrary
                             if (!ControlsBlocked()
                                 && MessageBox.Show(ml.ml_string(106, "Aggiungere celle di esempio?"), string.Empty, MessageBoxButtons.YesNo) == DialogResult.Yes)
                             {
-                                t = "$STARTT0Pos\tNum\tTempo\tDist.\tNome\tNaz#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#1\t1\t5,00\t0,00\tATHELTE 1\tNAT#$#2\t2\t5,70\t+0,70\tATHELTE 2\tNAT#$#3\t3\t6,00\t+1,00\tATHELTE 3\tNAT#$#4\t4\t7,00\t+2,00\tATHELTE 4\tNAT#$#5\t5\t8,00\t+3,00\tATHELTE 5\tNAT#$#6\t6\t9,00\t+4,00\tATHELTE 6\tNAT#$#7\t7\t10,00\t+5,00\tATHELTE 7\tNAT#$#8\t8\t11,00\t+6,00\tATHELTE 8\tNAT#$#9\t9\t12,00\t+7,00\tATHELTE 9\tNAT#$#10\t10\t13,00\t+8,00\tATHELTE 10\tNAT#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t";
-                                t2 = "$STARTT1Pos\tNum\tTempo\tDist.\tNome\tNaz#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#1\t1\t1,00\t0,00\tATHELTE 1\tNAT#$#2\t2\t2,00\t+1,00\tATHELTE 2\tNAT#$#3\t3\t3,00\t+2,00\tATHELTE 3\tNAT#$#4\t4\t4,00\t+3,00\tATHELTE 4\tNAT#$#5\t5\t5,00\t+4,00\tATHELTE 5\tNAT#$#6\t6\t6,00\t+5,00\tATHELTE 6\tNAT#$#7\t7\t7,00\t+6,00\tATHELTE 7\tNAT#$#8\t8\t8,00\t+7,00\tATHELTE 8\tNAT#$#9\t9\t9,00\t+8,00\tATHELTE 9\tNAT#$#10\t10\t10,00\t+9,00\tATHELTE 10\tNAT#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t";
-                                t3 = "$STARTLOrdine\tPett.\tCognome\tNome\tNaz\tDiscipl.\tS\tCategoria\tSocietà#$#2\t2\t0\t0\t0\t0\t0\t0\t0#$#2\t2\t0\t0\t0\t0\t0\t0\t0#$#1\t1\tATHELTE 1\t\tNAT\t\t \t\t#$#2\t2\tATHELTE 2\t\tNAT\t\t \t\t#$#3\t3\tATHELTE 3\t\tNAT\t\t \t\t#$#4\t4\tATHELTE 4\t\tNAT\t\t \t\t#$#5\t5\tATHELTE 5\t\tNAT\t\t \t\t#$#6\t6\tATHELTE 6\t\tNAT\t\t \t\t#$#7\t7\tATHELTE 7\t\tNAT\t\t \t\t#$#8\t8\tATHELTE 8\t\tNAT\t\t \t\t#$#9\t9\tATHELTE 9\t\tNAT\t\t \t\t#$#";
+                                finishData = "$STARTT0Pos\tNum\tTempo\tDist.\tNome\tNaz#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#1\t1\t5,00\t0,00\tATHELTE 1\tNAT#$#2\t2\t5,70\t+0,70\tATHELTE 2\tNAT#$#3\t3\t6,00\t+1,00\tATHELTE 3\tNAT#$#4\t4\t7,00\t+2,00\tATHELTE 4\tNAT#$#5\t5\t8,00\t+3,00\tATHELTE 5\tNAT#$#6\t6\t9,00\t+4,00\tATHELTE 6\tNAT#$#7\t7\t10,00\t+5,00\tATHELTE 7\tNAT#$#8\t8\t11,00\t+6,00\tATHELTE 8\tNAT#$#9\t9\t12,00\t+7,00\tATHELTE 9\tNAT#$#10\t10\t13,00\t+8,00\tATHELTE 10\tNAT#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t";
+                                intermediateData = "$STARTT1Pos\tNum\tTempo\tDist.\tNome\tNaz#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#1\t1\t1,00\t0,00\tATHELTE 1\tNAT#$#2\t2\t2,00\t+1,00\tATHELTE 2\tNAT#$#3\t3\t3,00\t+2,00\tATHELTE 3\tNAT#$#4\t4\t4,00\t+3,00\tATHELTE 4\tNAT#$#5\t5\t5,00\t+4,00\tATHELTE 5\tNAT#$#6\t6\t6,00\t+5,00\tATHELTE 6\tNAT#$#7\t7\t7,00\t+6,00\tATHELTE 7\tNAT#$#8\t8\t8,00\t+7,00\tATHELTE 8\tNAT#$#9\t9\t9,00\t+8,00\tATHELTE 9\tNAT#$#10\t10\t10,00\t+9,00\tATHELTE 10\tNAT#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t";
+                                startListData = "$STARTLOrdine\tPett.\tCognome\tNome\tNaz\tDiscipl.\tS\tCategoria\tSocietà#$#2\t2\t0\t0\t0\t0\t0\t0\t0#$#2\t2\t0\t0\t0\t0\t0\t0\t0#$#1\t1\tATHELTE 1\t\tNAT\t\t \t\t#$#2\t2\tATHELTE 2\t\tNAT\t\t \t\t#$#3\t3\tATHELTE 3\t\tNAT\t\t \t\t#$#4\t4\tATHELTE 4\t\tNAT\t\t \t\t#$#5\t5\tATHELTE 5\t\tNAT\t\t \t\t#$#6\t6\tATHELTE 6\t\tNAT\t\t \t\t#$#7\t7\tATHELTE 7\t\tNAT\t\t \t\t#$#8\t8\tATHELTE 8\t\tNAT\t\t \t\t#$#9\t9\tATHELTE 9\t\tNAT\t\t \t\t#$#";
                             }
                             else
                             {
-                                t = "$STARTT0Pos\tNum\tTempo\tDist.\tNome\tNaz#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#";
-                                t2 = "$STARTT1Pos\tNum\tTempo\tDist.\tNome\tNaz#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#";
-                                t3 = "$STARTLOrdine\tPett.\tCognome\tNome\tNaz\tDiscipl.\tS\tCategoria\tSocietà#$#2\t2\t0\t0\t0\t0\t0\t0\t0#$#2\t2\t0\t0\t0\t0\t0\t0\t0#$#";
+                                finishData = "$STARTT0Pos\tNum\tTempo\tDist.\tNome\tNaz#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#";
+                                intermediateData = "$STARTT1Pos\tNum\tTempo\tDist.\tNome\tNaz#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#";
+                                startListData = "$STARTLOrdine\tPett.\tCognome\tNome\tNaz\tDiscipl.\tS\tCategoria\tSocietà#$#2\t2\t0\t0\t0\t0\t0\t0\t0#$#2\t2\t0\t0\t0\t0\t0\t0\t0#$#";
                             }
 
                         }
@@ -316,15 +314,15 @@ namespace ToolboxLibrary
                             if (!ControlsBlocked()
                                 && MessageBox.Show(ml.ml_string(106, "Aggiungere celle di esempio?"), string.Empty, MessageBoxButtons.YesNo) == DialogResult.Yes)
                             {
-                                t = "$STARTT0Rank\tNum\tTime\tGap\tName\tClub#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#1\t1\t5,00\t0,00\tATHELTE 1\tCLUB 1#$#2\t2\t6,00\t+1,00\tATHELTE 2\tCLUB 2#$#3\t3\t7,00\t+2,00\tATHELTE 3\tCLUB 3#$#4\t4\t8,00\t+3,00\tATHELTE 4\tCLUB 4#$#5\t5\t9,00\t+4,00\tATHELTE 5\tCLUB 5#$#6\t6\t10,00\t+5,00\tATHELTE 6\tCLUB 6#$#7\t7\t11,00\t+6,00\tATHELTE 7\tCLUB 7#$#8\t8\t12,00\t+7,00\tATHELTE 8\tCLUB 8#$#9\t9\t13,00\t+8,00\tATHELTE 9\tCLUB 9#$#10\t10\t14,00\t+9,00\tATHELTE 10\tCLUB 10#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t";
-                                t2 = "$STARTT1Rank\tNum\tTime\tGap\tName\tClub#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#1\t3\t7:53:27,70\t0,00\tATHELTE 3\tCLUB 3#$#2\t4\t7:53:28,70\t+1,00\tATHELTE 4\tCLUB 4#$#3\t5\t7:53:29,70\t+2,00\tATHELTE 5\tCLUB 5#$#4\t6\t7:53:30,70\t+3,00\tATHELTE 6\tCLUB 6#$#5\t7\t7:53:31,70\t+4,00\tATHELTE 7\tCLUB 7#$#6\t8\t7:53:32,70\t+5,00\tATHELTE 8\tCLUB 8#$#7\t9\t7:53:33,70\t+6,00\tATHELTE 9\tCLUB 9#$#8\t10\t7:53:34,70\t+7,00\tATHELTE 10\tCLUB 10#$#9\t\t1,00\t+6:06:33,30\t\t#$#10\t2\t2,00\t+6:06:34,30\tATHELTE 2\tCLUB 2#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t";
-                                t3 = "$STARTLSurname\tName\tNat\tS\tYear\tClub\tLa\tRefer.#$#0\t0\t0\t0\t0\t0\t2\t2#$#0\t0\t0\t0\t0\t0\t2\t2#$#ATHELTE 1\t\tNAT\t \t\tCLUB 1\t1\t#$#ATHELTE 2\t\tNAT\t \t\tCLUB 2\t2\t#$#ATHELTE 3\t\tNAT\t \t\tCLUB 3\t3\t#$#ATHELTE 4\t\tNAT\t \t\tCLUB 4\t4\t#$#ATHELTE 5\t\tNAT\t \t\tCLUB 5\t5\t#$#ATHELTE 6\t\tNAT\t \t\tCLUB 6\t6\t#$#ATHELTE 7\t\tNAT\t \t\tCLUB 7\t7\t#$#ATHELTE 8\t\tNAT\t \t\tCLUB 8\t8\t#$#ATHELTE 9\t\tNAT\t \t\tCLUB 9\t9\t#$#";
+                                finishData = "$STARTT0Rank\tNum\tTime\tGap\tName\tClub#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#1\t1\t5,00\t0,00\tATHELTE 1\tCLUB 1#$#2\t2\t6,00\t+1,00\tATHELTE 2\tCLUB 2#$#3\t3\t7,00\t+2,00\tATHELTE 3\tCLUB 3#$#4\t4\t8,00\t+3,00\tATHELTE 4\tCLUB 4#$#5\t5\t9,00\t+4,00\tATHELTE 5\tCLUB 5#$#6\t6\t10,00\t+5,00\tATHELTE 6\tCLUB 6#$#7\t7\t11,00\t+6,00\tATHELTE 7\tCLUB 7#$#8\t8\t12,00\t+7,00\tATHELTE 8\tCLUB 8#$#9\t9\t13,00\t+8,00\tATHELTE 9\tCLUB 9#$#10\t10\t14,00\t+9,00\tATHELTE 10\tCLUB 10#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t";
+                                intermediateData = "$STARTT1Rank\tNum\tTime\tGap\tName\tClub#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#1\t3\t7:53:27,70\t0,00\tATHELTE 3\tCLUB 3#$#2\t4\t7:53:28,70\t+1,00\tATHELTE 4\tCLUB 4#$#3\t5\t7:53:29,70\t+2,00\tATHELTE 5\tCLUB 5#$#4\t6\t7:53:30,70\t+3,00\tATHELTE 6\tCLUB 6#$#5\t7\t7:53:31,70\t+4,00\tATHELTE 7\tCLUB 7#$#6\t8\t7:53:32,70\t+5,00\tATHELTE 8\tCLUB 8#$#7\t9\t7:53:33,70\t+6,00\tATHELTE 9\tCLUB 9#$#8\t10\t7:53:34,70\t+7,00\tATHELTE 10\tCLUB 10#$#9\t\t1,00\t+6:06:33,30\t\t#$#10\t2\t2,00\t+6:06:34,30\tATHELTE 2\tCLUB 2#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t";
+                                startListData = "$STARTLSurname\tName\tNat\tS\tYear\tClub\tLa\tRefer.#$#0\t0\t0\t0\t0\t0\t2\t2#$#0\t0\t0\t0\t0\t0\t2\t2#$#ATHELTE 1\t\tNAT\t \t\tCLUB 1\t1\t#$#ATHELTE 2\t\tNAT\t \t\tCLUB 2\t2\t#$#ATHELTE 3\t\tNAT\t \t\tCLUB 3\t3\t#$#ATHELTE 4\t\tNAT\t \t\tCLUB 4\t4\t#$#ATHELTE 5\t\tNAT\t \t\tCLUB 5\t5\t#$#ATHELTE 6\t\tNAT\t \t\tCLUB 6\t6\t#$#ATHELTE 7\t\tNAT\t \t\tCLUB 7\t7\t#$#ATHELTE 8\t\tNAT\t \t\tCLUB 8\t8\t#$#ATHELTE 9\t\tNAT\t \t\tCLUB 9\t9\t#$#";
                             }
                             else
                             {
-                                t = "$STARTT0Rank\tNum\tTime\tGap\tName\tClub#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#";
-                                t2 = "$STARTT1Rank\tNum\tTime\tGap\tName\tClub#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#";
-                                t3 = "$STARTLSurname\tName\tNat\tS\tYear\tClub\tLa\tRefer.#$#0\t0\t0\t0\t0\t0\t2\t2#$#0\t0\t0\t0\t0\t0\t2\t2#$#";
+                                finishData = "$STARTT0Rank\tNum\tTime\tGap\tName\tClub#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#";
+                                intermediateData = "$STARTT1Rank\tNum\tTime\tGap\tName\tClub#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#";
+                                startListData = "$STARTLSurname\tName\tNat\tS\tYear\tClub\tLa\tRefer.#$#0\t0\t0\t0\t0\t0\t2\t2#$#0\t0\t0\t0\t0\t0\t2\t2#$#";
                             }
                         }
                         else
@@ -332,15 +330,15 @@ namespace ToolboxLibrary
                             if (!ControlsBlocked()
                                 && MessageBox.Show(ml.ml_string(106, "Aggiungere celle di esempio?"), string.Empty, MessageBoxButtons.YesNo) == DialogResult.Yes)
                             {
-                                t = "$STARTT0Pos\tNum\tTempo\tDist.\tNome\tSocietà#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#1\t1\t5,00\t0,00\tATHELTE 1\tCLUB 1#$#2\t2\t6,00\t+1,00\tATHELTE 2\tCLUB 2#$#3\t3\t7,00\t+2,00\tATHELTE 3\tCLUB 3#$#4\t4\t8,00\t+3,00\tATHELTE 4\tCLUB 4#$#5\t5\t9,00\t+4,00\tATHELTE 5\tCLUB 5#$#6\t6\t10,00\t+5,00\tATHELTE 6\tCLUB 6#$#7\t7\t11,00\t+6,00\tATHELTE 7\tCLUB 7#$#8\t8\t12,00\t+7,00\tATHELTE 8\tCLUB 8#$#9\t9\t13,00\t+8,00\tATHELTE 9\tCLUB 9#$#10\t10\t14,00\t+9,00\tATHELTE 10\tCLUB 10#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t";
-                                t2 = "$STARTT1Pos\tNum\tTempo\tDist.\tNome\tSocietà#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#1\t3\t7:53:27,70\t0,00\tATHELTE 3\tCLUB 3#$#2\t4\t7:53:28,70\t+1,00\tATHELTE 4\tCLUB 4#$#3\t5\t7:53:29,70\t+2,00\tATHELTE 5\tCLUB 5#$#4\t6\t7:53:30,70\t+3,00\tATHELTE 6\tCLUB 6#$#5\t7\t7:53:31,70\t+4,00\tATHELTE 7\tCLUB 7#$#6\t8\t7:53:32,70\t+5,00\tATHELTE 8\tCLUB 8#$#7\t9\t7:53:33,70\t+6,00\tATHELTE 9\tCLUB 9#$#8\t10\t7:53:34,70\t+7,00\tATHELTE 10\tCLUB 10#$#9\t\t1,00\t+6:06:33,30\t\t#$#10\t2\t2,00\t+6:06:34,30\tATHELTE 2\tCLUB 2#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t";
-                                t3 = "$STARTLCognome\tNome\tNaz\tS\tAnno\tSocietà\tCo\tRifer.#$#0\t0\t0\t0\t0\t0\t2\t2#$#0\t0\t0\t0\t0\t0\t2\t2#$#ATHELTE 1\t\tNAT\t \t\tCLUB 1\t1\t#$#ATHELTE 2\t\tNAT\t \t\tCLUB 2\t2\t#$#ATHELTE 3\t\tNAT\t \t\tCLUB 3\t3\t#$#ATHELTE 4\t\tNAT\t \t\tCLUB 4\t4\t#$#ATHELTE 5\t\tNAT\t \t\tCLUB 5\t5\t#$#ATHELTE 6\t\tNAT\t \t\tCLUB 6\t6\t#$#ATHELTE 7\t\tNAT\t \t\tCLUB 7\t7\t#$#ATHELTE 8\t\tNAT\t \t\tCLUB 8\t8\t#$#ATHELTE 9\t\tNAT\t \t\tCLUB 9\t9\t#$#";
+                                finishData = "$STARTT0Pos\tNum\tTempo\tDist.\tNome\tSocietà#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#1\t1\t5,00\t0,00\tATHELTE 1\tCLUB 1#$#2\t2\t6,00\t+1,00\tATHELTE 2\tCLUB 2#$#3\t3\t7,00\t+2,00\tATHELTE 3\tCLUB 3#$#4\t4\t8,00\t+3,00\tATHELTE 4\tCLUB 4#$#5\t5\t9,00\t+4,00\tATHELTE 5\tCLUB 5#$#6\t6\t10,00\t+5,00\tATHELTE 6\tCLUB 6#$#7\t7\t11,00\t+6,00\tATHELTE 7\tCLUB 7#$#8\t8\t12,00\t+7,00\tATHELTE 8\tCLUB 8#$#9\t9\t13,00\t+8,00\tATHELTE 9\tCLUB 9#$#10\t10\t14,00\t+9,00\tATHELTE 10\tCLUB 10#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t";
+                                intermediateData = "$STARTT1Pos\tNum\tTempo\tDist.\tNome\tSocietà#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#1\t3\t7:53:27,70\t0,00\tATHELTE 3\tCLUB 3#$#2\t4\t7:53:28,70\t+1,00\tATHELTE 4\tCLUB 4#$#3\t5\t7:53:29,70\t+2,00\tATHELTE 5\tCLUB 5#$#4\t6\t7:53:30,70\t+3,00\tATHELTE 6\tCLUB 6#$#5\t7\t7:53:31,70\t+4,00\tATHELTE 7\tCLUB 7#$#6\t8\t7:53:32,70\t+5,00\tATHELTE 8\tCLUB 8#$#7\t9\t7:53:33,70\t+6,00\tATHELTE 9\tCLUB 9#$#8\t10\t7:53:34,70\t+7,00\tATHELTE 10\tCLUB 10#$#9\t\t1,00\t+6:06:33,30\t\t#$#10\t2\t2,00\t+6:06:34,30\tATHELTE 2\tCLUB 2#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t";
+                                startListData = "$STARTLCognome\tNome\tNaz\tS\tAnno\tSocietà\tCo\tRifer.#$#0\t0\t0\t0\t0\t0\t2\t2#$#0\t0\t0\t0\t0\t0\t2\t2#$#ATHELTE 1\t\tNAT\t \t\tCLUB 1\t1\t#$#ATHELTE 2\t\tNAT\t \t\tCLUB 2\t2\t#$#ATHELTE 3\t\tNAT\t \t\tCLUB 3\t3\t#$#ATHELTE 4\t\tNAT\t \t\tCLUB 4\t4\t#$#ATHELTE 5\t\tNAT\t \t\tCLUB 5\t5\t#$#ATHELTE 6\t\tNAT\t \t\tCLUB 6\t6\t#$#ATHELTE 7\t\tNAT\t \t\tCLUB 7\t7\t#$#ATHELTE 8\t\tNAT\t \t\tCLUB 8\t8\t#$#ATHELTE 9\t\tNAT\t \t\tCLUB 9\t9\t#$#";
                             }
                             else
                             {
-                                t = "$STARTT0Pos\tNum\tTempo\tDist.\tNome\tSocietà#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#";
-                                t2 = "$STARTT1Pos\tNum\tTempo\tDist.\tNome\tSocietà#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#";
-                                t3 = "$STARTLCognome\tNome\tNaz\tS\tAnno\tSocietà\tCo\tRifer.#$#0\t0\t0\t0\t0\t0\t2\t2#$#0\t0\t0\t0\t0\t0\t2\t2#$#";
+                                finishData = "$STARTT0Pos\tNum\tTempo\tDist.\tNome\tSocietà#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#";
+                                intermediateData = "$STARTT1Pos\tNum\tTempo\tDist.\tNome\tSocietà#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#";
+                                startListData = "$STARTLCognome\tNome\tNaz\tS\tAnno\tSocietà\tCo\tRifer.#$#0\t0\t0\t0\t0\t0\t2\t2#$#0\t0\t0\t0\t0\t0\t2\t2#$#";
                             }
                         }
 
@@ -360,15 +358,15 @@ namespace ToolboxLibrary
                             if (!ControlsBlocked()
                                 && MessageBox.Show(ml.ml_string(106, "Aggiungere celle di esempio?"), string.Empty, MessageBoxButtons.YesNo) == DialogResult.Yes)
                             {
-                                t = "$STARTT0Rank\tNum\tPen\tTime\tName\tNat\tHorse\tClub#$#2\t2\t2\t2\t0\t0\t0\t0#$#2\t2\t2\t2\t0\t0\t0\t0#$#1\t1\t1\t31,00\tATHELTE 1\tNAT\tHORSE 1\t#$#2\t2\t2\t32,00\tATHELTE 2\tNAT\tHORSE 2\t#$#3\t3\t3\t33,00\tATHELTE 3\tNAT\tHORSE 3\t#$#4\t4\t4\t34,00\tATHELTE 4\tNAT\tHORSE 4\t#$#5\t5\t5\t35,00\tATHELTE 5\tNAT\tHORSE 5\t#$#6\t6\t6\t36,00\tATHELTE 6\tNAT\tHORSE 6\t#$#7\t7\t7\t37,00\tATHELTE 7\tNAT\tHORSE 7\t#$#8\t8\t8\t38,00\tATHELTE 8\tNAT\tHORSE 8\t#$#9\t9\t9\t39,00\tATHELTE 9\tNAT\tHORSE 9\t#$#10\t10\t10\t40,00\tATHELTE 10\tNAT\tHORSE 10\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t";
-                                t2 = "$STARTT1Rank\tNum\tPen\tTime\tName\tNat\tHorse\tClub#$#2\t2\t2\t2\t0\t0\t0\t0#$#2\t2\t2\t2\t0\t0\t0\t0#$#1\t1\t0\t5,00\tATHELTE 1\tNAT\tHORSE 1\t#$#2\t2\t0\t5,70\tATHELTE 2\tNAT\tHORSE 2\t#$#3\t3\t0\t6,00\tATHELTE 3\tNAT\tHORSE 3\t#$#4\t4\t0\t7,00\tATHELTE 4\tNAT\tHORSE 4\t#$#5\t5\t0\t8,00\tATHELTE 5\tNAT\tHORSE 5\t#$#6\t6\t0\t9,00\tATHELTE 6\tNAT\tHORSE 6\t#$#7\t7\t0\t10,00\tATHELTE 7\tNAT\tHORSE 7\t#$#8\t8\t0\t11,00\tATHELTE 8\tNAT\tHORSE 8\t#$#9\t9\t0\t12,00\tATHELTE 9\tNAT\tHORSE 9\t#$#10\t10\t0\t13,00\tATHELTE 10\tNAT\tHORSE 10\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t";
-                                t3 = "$STARTLOrder\tBib\tSurname\tName\tNat\tHorse\tS\tYear\tCategory\tClub#$#2\t2\t0\t0\t0\t0\t0\t0\t0\t0#$#2\t2\t0\t0\t0\t0\t0\t0\t0\t0#$#1\t1\tATHELTE 1\t\tNAT\tHORSE 1\t \t\t\t#$#2\t2\tATHELTE 2\t\tNAT\tHORSE 2\t \t\t\t#$#3\t3\tATHELTE 3\t\tNAT\tHORSE 3\t \t\t\t#$#4\t4\tATHELTE 4\t\tNAT\tHORSE 4\t \t\t\t#$#5\t5\tATHELTE 5\t\tNAT\tHORSE 5\t \t\t\t#$#6\t6\tATHELTE 6\t\tNAT\tHORSE 6\t \t\t\t#$#7\t7\tATHELTE 7\t\tNAT\tHORSE 7\t \t\t\t#$#8\t8\tATHELTE 8\t\tNAT\tHORSE 8\t \t\t\t#$#9\t9\tATHELTE 9\t\tNAT\tHORSE 9\t \t\t\t#$#";
+                                finishData = "$STARTT0Rank\tNum\tPen\tTime\tName\tNat\tHorse\tClub#$#2\t2\t2\t2\t0\t0\t0\t0#$#2\t2\t2\t2\t0\t0\t0\t0#$#1\t1\t1\t31,00\tATHELTE 1\tNAT\tHORSE 1\t#$#2\t2\t2\t32,00\tATHELTE 2\tNAT\tHORSE 2\t#$#3\t3\t3\t33,00\tATHELTE 3\tNAT\tHORSE 3\t#$#4\t4\t4\t34,00\tATHELTE 4\tNAT\tHORSE 4\t#$#5\t5\t5\t35,00\tATHELTE 5\tNAT\tHORSE 5\t#$#6\t6\t6\t36,00\tATHELTE 6\tNAT\tHORSE 6\t#$#7\t7\t7\t37,00\tATHELTE 7\tNAT\tHORSE 7\t#$#8\t8\t8\t38,00\tATHELTE 8\tNAT\tHORSE 8\t#$#9\t9\t9\t39,00\tATHELTE 9\tNAT\tHORSE 9\t#$#10\t10\t10\t40,00\tATHELTE 10\tNAT\tHORSE 10\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t";
+                                intermediateData = "$STARTT1Rank\tNum\tPen\tTime\tName\tNat\tHorse\tClub#$#2\t2\t2\t2\t0\t0\t0\t0#$#2\t2\t2\t2\t0\t0\t0\t0#$#1\t1\t0\t5,00\tATHELTE 1\tNAT\tHORSE 1\t#$#2\t2\t0\t5,70\tATHELTE 2\tNAT\tHORSE 2\t#$#3\t3\t0\t6,00\tATHELTE 3\tNAT\tHORSE 3\t#$#4\t4\t0\t7,00\tATHELTE 4\tNAT\tHORSE 4\t#$#5\t5\t0\t8,00\tATHELTE 5\tNAT\tHORSE 5\t#$#6\t6\t0\t9,00\tATHELTE 6\tNAT\tHORSE 6\t#$#7\t7\t0\t10,00\tATHELTE 7\tNAT\tHORSE 7\t#$#8\t8\t0\t11,00\tATHELTE 8\tNAT\tHORSE 8\t#$#9\t9\t0\t12,00\tATHELTE 9\tNAT\tHORSE 9\t#$#10\t10\t0\t13,00\tATHELTE 10\tNAT\tHORSE 10\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t";
+                                startListData = "$STARTLOrder\tBib\tSurname\tName\tNat\tHorse\tS\tYear\tCategory\tClub#$#2\t2\t0\t0\t0\t0\t0\t0\t0\t0#$#2\t2\t0\t0\t0\t0\t0\t0\t0\t0#$#1\t1\tATHELTE 1\t\tNAT\tHORSE 1\t \t\t\t#$#2\t2\tATHELTE 2\t\tNAT\tHORSE 2\t \t\t\t#$#3\t3\tATHELTE 3\t\tNAT\tHORSE 3\t \t\t\t#$#4\t4\tATHELTE 4\t\tNAT\tHORSE 4\t \t\t\t#$#5\t5\tATHELTE 5\t\tNAT\tHORSE 5\t \t\t\t#$#6\t6\tATHELTE 6\t\tNAT\tHORSE 6\t \t\t\t#$#7\t7\tATHELTE 7\t\tNAT\tHORSE 7\t \t\t\t#$#8\t8\tATHELTE 8\t\tNAT\tHORSE 8\t \t\t\t#$#9\t9\tATHELTE 9\t\tNAT\tHORSE 9\t \t\t\t#$#";
                             }
                             else
                             {
-                                t = "$STARTT0Rank\tNum\tPen\tTime\tName\tNat\tHorse\tClub#$#2\t2\t2\t2\t0\t0\t0\t0#$#2\t2\t2\t2\t0\t0\t0\t0#$#";
-                                t2 = "$STARTT1Rank\tNum\tPen\tTime\tName\tNat\tHorse\tClub#$#2\t2\t2\t2\t0\t0\t0\t0#$#2\t2\t2\t2\t0\t0\t0\t0#$#";
-                                t3 = "$STARTLOrder\tBib\tSurname\tName\tNat\tHorse\tS\tYear\tCategory\tClub#$#2\t2\t0\t0\t0\t0\t0\t0\t0\t0#$#2\t2\t0\t0\t0\t0\t0\t0\t0\t0#$#";
+                                finishData = "$STARTT0Rank\tNum\tPen\tTime\tName\tNat\tHorse\tClub#$#2\t2\t2\t2\t0\t0\t0\t0#$#2\t2\t2\t2\t0\t0\t0\t0#$#";
+                                intermediateData = "$STARTT1Rank\tNum\tPen\tTime\tName\tNat\tHorse\tClub#$#2\t2\t2\t2\t0\t0\t0\t0#$#2\t2\t2\t2\t0\t0\t0\t0#$#";
+                                startListData = "$STARTLOrder\tBib\tSurname\tName\tNat\tHorse\tS\tYear\tCategory\tClub#$#2\t2\t0\t0\t0\t0\t0\t0\t0\t0#$#2\t2\t0\t0\t0\t0\t0\t0\t0\t0#$#";
                             }
                         }
                         else
@@ -376,15 +374,15 @@ namespace ToolboxLibrary
                             if (!ControlsBlocked()
                                 && MessageBox.Show(ml.ml_string(106, "Aggiungere celle di esempio?"), string.Empty, MessageBoxButtons.YesNo) == DialogResult.Yes)
                             {
-                                t = "$STARTT0Pos\tNum\tPen\tTempo\tNome\tNaz\tCavallo\tSocietà#$#2\t2\t2\t2\t0\t0\t0\t0#$#2\t2\t2\t2\t0\t0\t0\t0#$#1\t1\t1\t31,00\tATHELTE 1\tNAT\tHORSE 1\t#$#2\t2\t2\t32,00\tATHELTE 2\tNAT\tHORSE 2\t#$#3\t3\t3\t33,00\tATHELTE 3\tNAT\tHORSE 3\t#$#4\t4\t4\t34,00\tATHELTE 4\tNAT\tHORSE 4\t#$#5\t5\t5\t35,00\tATHELTE 5\tNAT\tHORSE 5\t#$#6\t6\t6\t36,00\tATHELTE 6\tNAT\tHORSE 6\t#$#7\t7\t7\t37,00\tATHELTE 7\tNAT\tHORSE 7\t#$#8\t8\t8\t38,00\tATHELTE 8\tNAT\tHORSE 8\t#$#9\t9\t9\t39,00\tATHELTE 9\tNAT\tHORSE 9\t#$#10\t10\t10\t40,00\tATHELTE 10\tNAT\tHORSE 10\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t";
-                                t2 = "$STARTT1Pos\tNum\tPen\tTempo\tNome\tNaz\tCavallo\tSocietà#$#2\t2\t2\t2\t0\t0\t0\t0#$#2\t2\t2\t2\t0\t0\t0\t0#$#1\t1\t0\t5,00\tATHELTE 1\tNAT\tHORSE 1\t#$#2\t2\t0\t5,70\tATHELTE 2\tNAT\tHORSE 2\t#$#3\t3\t0\t6,00\tATHELTE 3\tNAT\tHORSE 3\t#$#4\t4\t0\t7,00\tATHELTE 4\tNAT\tHORSE 4\t#$#5\t5\t0\t8,00\tATHELTE 5\tNAT\tHORSE 5\t#$#6\t6\t0\t9,00\tATHELTE 6\tNAT\tHORSE 6\t#$#7\t7\t0\t10,00\tATHELTE 7\tNAT\tHORSE 7\t#$#8\t8\t0\t11,00\tATHELTE 8\tNAT\tHORSE 8\t#$#9\t9\t0\t12,00\tATHELTE 9\tNAT\tHORSE 9\t#$#10\t10\t0\t13,00\tATHELTE 10\tNAT\tHORSE 10\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t";
-                                t3 = "$STARTLOrdine\tPett.\tCognome\tNome\tNaz\tCavallo\tS\tAnno\tCategoria\tSocietà#$#2\t2\t0\t0\t0\t0\t0\t0\t0\t0#$#2\t2\t0\t0\t0\t0\t0\t0\t0\t0#$#1\t1\tATHELTE 1\t\tNAT\tHORSE 1\t \t\t\t#$#2\t2\tATHELTE 2\t\tNAT\tHORSE 2\t \t\t\t#$#3\t3\tATHELTE 3\t\tNAT\tHORSE 3\t \t\t\t#$#4\t4\tATHELTE 4\t\tNAT\tHORSE 4\t \t\t\t#$#5\t5\tATHELTE 5\t\tNAT\tHORSE 5\t \t\t\t#$#6\t6\tATHELTE 6\t\tNAT\tHORSE 6\t \t\t\t#$#7\t7\tATHELTE 7\t\tNAT\tHORSE 7\t \t\t\t#$#8\t8\tATHELTE 8\t\tNAT\tHORSE 8\t \t\t\t#$#9\t9\tATHELTE 9\t\tNAT\tHORSE 9\t \t\t\t#$#";
+                                finishData = "$STARTT0Pos\tNum\tPen\tTempo\tNome\tNaz\tCavallo\tSocietà#$#2\t2\t2\t2\t0\t0\t0\t0#$#2\t2\t2\t2\t0\t0\t0\t0#$#1\t1\t1\t31,00\tATHELTE 1\tNAT\tHORSE 1\t#$#2\t2\t2\t32,00\tATHELTE 2\tNAT\tHORSE 2\t#$#3\t3\t3\t33,00\tATHELTE 3\tNAT\tHORSE 3\t#$#4\t4\t4\t34,00\tATHELTE 4\tNAT\tHORSE 4\t#$#5\t5\t5\t35,00\tATHELTE 5\tNAT\tHORSE 5\t#$#6\t6\t6\t36,00\tATHELTE 6\tNAT\tHORSE 6\t#$#7\t7\t7\t37,00\tATHELTE 7\tNAT\tHORSE 7\t#$#8\t8\t8\t38,00\tATHELTE 8\tNAT\tHORSE 8\t#$#9\t9\t9\t39,00\tATHELTE 9\tNAT\tHORSE 9\t#$#10\t10\t10\t40,00\tATHELTE 10\tNAT\tHORSE 10\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t";
+                                intermediateData = "$STARTT1Pos\tNum\tPen\tTempo\tNome\tNaz\tCavallo\tSocietà#$#2\t2\t2\t2\t0\t0\t0\t0#$#2\t2\t2\t2\t0\t0\t0\t0#$#1\t1\t0\t5,00\tATHELTE 1\tNAT\tHORSE 1\t#$#2\t2\t0\t5,70\tATHELTE 2\tNAT\tHORSE 2\t#$#3\t3\t0\t6,00\tATHELTE 3\tNAT\tHORSE 3\t#$#4\t4\t0\t7,00\tATHELTE 4\tNAT\tHORSE 4\t#$#5\t5\t0\t8,00\tATHELTE 5\tNAT\tHORSE 5\t#$#6\t6\t0\t9,00\tATHELTE 6\tNAT\tHORSE 6\t#$#7\t7\t0\t10,00\tATHELTE 7\tNAT\tHORSE 7\t#$#8\t8\t0\t11,00\tATHELTE 8\tNAT\tHORSE 8\t#$#9\t9\t0\t12,00\tATHELTE 9\tNAT\tHORSE 9\t#$#10\t10\t0\t13,00\tATHELTE 10\tNAT\tHORSE 10\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t#$#\t\t\t\t\t\t\t";
+                                startListData = "$STARTLOrdine\tPett.\tCognome\tNome\tNaz\tCavallo\tS\tAnno\tCategoria\tSocietà#$#2\t2\t0\t0\t0\t0\t0\t0\t0\t0#$#2\t2\t0\t0\t0\t0\t0\t0\t0\t0#$#1\t1\tATHELTE 1\t\tNAT\tHORSE 1\t \t\t\t#$#2\t2\tATHELTE 2\t\tNAT\tHORSE 2\t \t\t\t#$#3\t3\tATHELTE 3\t\tNAT\tHORSE 3\t \t\t\t#$#4\t4\tATHELTE 4\t\tNAT\tHORSE 4\t \t\t\t#$#5\t5\tATHELTE 5\t\tNAT\tHORSE 5\t \t\t\t#$#6\t6\tATHELTE 6\t\tNAT\tHORSE 6\t \t\t\t#$#7\t7\tATHELTE 7\t\tNAT\tHORSE 7\t \t\t\t#$#8\t8\tATHELTE 8\t\tNAT\tHORSE 8\t \t\t\t#$#9\t9\tATHELTE 9\t\tNAT\tHORSE 9\t \t\t\t#$#";
                             }
                             else
                             {
-                                t = "$STARTT0Pos\tNum\tPen\tTempo\tNome\tNaz\tCavallo\tSocietà#$#2\t2\t2\t2\t0\t0\t0\t0#$#2\t2\t2\t2\t0\t0\t0\t0#$#";
-                                t2 = "$STARTT1Pos\tNum\tPen\tTempo\tNome\tNaz\tCavallo\tSocietà#$#2\t2\t2\t2\t0\t0\t0\t0#$#2\t2\t2\t2\t0\t0\t0\t0#$#";
-                                t3 = "$STARTLOrdine\tPett.\tCognome\tNome\tNaz\tCavallo\tS\tAnno\tCategoria\tSocietà#$#2\t2\t0\t0\t0\t0\t0\t0\t0\t0#$#2\t2\t0\t0\t0\t0\t0\t0\t0\t0#$#";
+                                finishData = "$STARTT0Pos\tNum\tPen\tTempo\tNome\tNaz\tCavallo\tSocietà#$#2\t2\t2\t2\t0\t0\t0\t0#$#2\t2\t2\t2\t0\t0\t0\t0#$#";
+                                intermediateData = "$STARTT1Pos\tNum\tPen\tTempo\tNome\tNaz\tCavallo\tSocietà#$#2\t2\t2\t2\t0\t0\t0\t0#$#2\t2\t2\t2\t0\t0\t0\t0#$#";
+                                startListData = "$STARTLOrdine\tPett.\tCognome\tNome\tNaz\tCavallo\tS\tAnno\tCategoria\tSocietà#$#2\t2\t0\t0\t0\t0\t0\t0\t0\t0#$#2\t2\t0\t0\t0\t0\t0\t0\t0\t0#$#";
                             }
                         }
 
@@ -404,15 +402,15 @@ namespace ToolboxLibrary
                             if (!ControlsBlocked()
                                 && MessageBox.Show(ml.ml_string(106, "Aggiungere celle di esempio?"), string.Empty, MessageBoxButtons.YesNo) == DialogResult.Yes)
                             {
-                                t = "$STARTT0Rank\tName\tClub\tTime#$#2\t0\t0\t2#$#2\t0\t0\t2#$#1\tATHELTE 1\t\t5,0#$#2\tATHELTE 2\t\t5,7#$#3\tATHELTE 3\t\t6,0#$#4\tATHELTE 4\t\t7,0#$#5\tATHELTE 5\t\t8,0#$#6\tATHELTE 6\t\t9,0#$#7\tATHELTE 7\t\t10,0#$#8\tATHELTE 8\t\t11,0#$#9\tATHELTE 9\t\t12,0#$#10\tATHELTE 10\t\t13,0#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t";
-                                t2 = "$STARTT1Rank\tName\tClub\tTime#$#2\t0\t0\t2#$#2\t0\t0\t2#$#1\tATHELTE 1\t\t1,0#$#2\tATHELTE 2\t\t2,0#$#3\tATHELTE 3\t\t3,0#$#4\tATHELTE 4\t\t4,0#$#5\tATHELTE 5\t\t5,0#$#6\tATHELTE 6\t\t6,0#$#7\tATHELTE 7\t\t7,0#$#8\tATHELTE 8\t\t8,0#$#9\tATHELTE 9\t\t9,0#$#10\tATHELTE 10\t\t10,0#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t";
-                                t3 = "$STARTLSurname\tName\tNat\tS\tYear\tClub\tLa\tRefer.#$#0\t0\t0\t0\t0\t0\t2\t2#$#0\t0\t0\t0\t0\t0\t2\t2#$#ATHELTE 1\t\tNAT\t \t\t\t1\t#$#ATHELTE 2\t\tNAT\t \t\t\t2\t#$#ATHELTE 3\t\tNAT\t \t\t\t3\t#$#ATHELTE 4\t\tNAT\t \t\t\t4\t#$#ATHELTE 5\t\tNAT\t \t\t\t5\t#$#ATHELTE 6\t\tNAT\t \t\t\t6\t#$#ATHELTE 7\t\tNAT\t \t\t\t7\t#$#ATHELTE 8\t\tNAT\t \t\t\t8\t#$#ATHELTE 9\t\tNAT\t \t\t\t9\t#$#";
+                                finishData = "$STARTT0Rank\tName\tClub\tTime#$#2\t0\t0\t2#$#2\t0\t0\t2#$#1\tATHELTE 1\t\t5,0#$#2\tATHELTE 2\t\t5,7#$#3\tATHELTE 3\t\t6,0#$#4\tATHELTE 4\t\t7,0#$#5\tATHELTE 5\t\t8,0#$#6\tATHELTE 6\t\t9,0#$#7\tATHELTE 7\t\t10,0#$#8\tATHELTE 8\t\t11,0#$#9\tATHELTE 9\t\t12,0#$#10\tATHELTE 10\t\t13,0#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t";
+                                intermediateData = "$STARTT1Rank\tName\tClub\tTime#$#2\t0\t0\t2#$#2\t0\t0\t2#$#1\tATHELTE 1\t\t1,0#$#2\tATHELTE 2\t\t2,0#$#3\tATHELTE 3\t\t3,0#$#4\tATHELTE 4\t\t4,0#$#5\tATHELTE 5\t\t5,0#$#6\tATHELTE 6\t\t6,0#$#7\tATHELTE 7\t\t7,0#$#8\tATHELTE 8\t\t8,0#$#9\tATHELTE 9\t\t9,0#$#10\tATHELTE 10\t\t10,0#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t";
+                                startListData = "$STARTLSurname\tName\tNat\tS\tYear\tClub\tLa\tRefer.#$#0\t0\t0\t0\t0\t0\t2\t2#$#0\t0\t0\t0\t0\t0\t2\t2#$#ATHELTE 1\t\tNAT\t \t\t\t1\t#$#ATHELTE 2\t\tNAT\t \t\t\t2\t#$#ATHELTE 3\t\tNAT\t \t\t\t3\t#$#ATHELTE 4\t\tNAT\t \t\t\t4\t#$#ATHELTE 5\t\tNAT\t \t\t\t5\t#$#ATHELTE 6\t\tNAT\t \t\t\t6\t#$#ATHELTE 7\t\tNAT\t \t\t\t7\t#$#ATHELTE 8\t\tNAT\t \t\t\t8\t#$#ATHELTE 9\t\tNAT\t \t\t\t9\t#$#";
                             }
                             else
                             {
-                                t = "$STARTT0Rank\tNum\tTime\tGap\tName\tNat#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#";
-                                t2 = "$STARTT1Rank\tNum\tTime\tGap\tName\tNat#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#";
-                                t3 = "$STARTLSurname\tName\tNat\tS\tYear\tClub\tLa\tRefer.#$#0\t0\t0\t0\t0\t0\t2\t2#$#0\t0\t0\t0\t0\t0\t2\t2#$#";
+                                finishData = "$STARTT0Rank\tNum\tTime\tGap\tName\tNat#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#";
+                                intermediateData = "$STARTT1Rank\tNum\tTime\tGap\tName\tNat#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#";
+                                startListData = "$STARTLSurname\tName\tNat\tS\tYear\tClub\tLa\tRefer.#$#0\t0\t0\t0\t0\t0\t2\t2#$#0\t0\t0\t0\t0\t0\t2\t2#$#";
                             }
                         }
                         else
@@ -420,15 +418,15 @@ namespace ToolboxLibrary
                             if (!ControlsBlocked()
                                 && MessageBox.Show(ml.ml_string(106, "Aggiungere celle di esempio?"), string.Empty, MessageBoxButtons.YesNo) == DialogResult.Yes)
                             {
-                                t = "$STARTT0Pos\tNome\tSocietà\tTempo#$#2\t0\t0\t2#$#2\t0\t0\t2#$#1\tATHELTE 1\t\t5,0#$#2\tATHELTE 2\t\t5,7#$#3\tATHELTE 3\t\t6,0#$#4\tATHELTE 4\t\t7,0#$#5\tATHELTE 5\t\t8,0#$#6\tATHELTE 6\t\t9,0#$#7\tATHELTE 7\t\t10,0#$#8\tATHELTE 8\t\t11,0#$#9\tATHELTE 9\t\t12,0#$#10\tATHELTE 10\t\t13,0#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t";
-                                t2 = "$STARTT1Pos\tNome\tSocietà\tTempo#$#2\t0\t0\t2#$#2\t0\t0\t2#$#1\tATHELTE 1\t\t1,0#$#2\tATHELTE 2\t\t2,0#$#3\tATHELTE 3\t\t3,0#$#4\tATHELTE 4\t\t4,0#$#5\tATHELTE 5\t\t5,0#$#6\tATHELTE 6\t\t6,0#$#7\tATHELTE 7\t\t7,0#$#8\tATHELTE 8\t\t8,0#$#9\tATHELTE 9\t\t9,0#$#10\tATHELTE 10\t\t10,0#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t";
-                                t3 = "$STARTLCognome\tNome\tNaz\tS\tAnno\tSocietà\tCo\tRifer.#$#0\t0\t0\t0\t0\t0\t2\t2#$#0\t0\t0\t0\t0\t0\t2\t2#$#ATHELTE 1\t\tNAT\t \t\t\t1\t#$#ATHELTE 2\t\tNAT\t \t\t\t2\t#$#ATHELTE 3\t\tNAT\t \t\t\t3\t#$#ATHELTE 4\t\tNAT\t \t\t\t4\t#$#ATHELTE 5\t\tNAT\t \t\t\t5\t#$#ATHELTE 6\t\tNAT\t \t\t\t6\t#$#ATHELTE 7\t\tNAT\t \t\t\t7\t#$#ATHELTE 8\t\tNAT\t \t\t\t8\t#$#ATHELTE 9\t\tNAT\t \t\t\t9\t#$#";
+                                finishData = "$STARTT0Pos\tNome\tSocietà\tTempo#$#2\t0\t0\t2#$#2\t0\t0\t2#$#1\tATHELTE 1\t\t5,0#$#2\tATHELTE 2\t\t5,7#$#3\tATHELTE 3\t\t6,0#$#4\tATHELTE 4\t\t7,0#$#5\tATHELTE 5\t\t8,0#$#6\tATHELTE 6\t\t9,0#$#7\tATHELTE 7\t\t10,0#$#8\tATHELTE 8\t\t11,0#$#9\tATHELTE 9\t\t12,0#$#10\tATHELTE 10\t\t13,0#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t";
+                                intermediateData = "$STARTT1Pos\tNome\tSocietà\tTempo#$#2\t0\t0\t2#$#2\t0\t0\t2#$#1\tATHELTE 1\t\t1,0#$#2\tATHELTE 2\t\t2,0#$#3\tATHELTE 3\t\t3,0#$#4\tATHELTE 4\t\t4,0#$#5\tATHELTE 5\t\t5,0#$#6\tATHELTE 6\t\t6,0#$#7\tATHELTE 7\t\t7,0#$#8\tATHELTE 8\t\t8,0#$#9\tATHELTE 9\t\t9,0#$#10\tATHELTE 10\t\t10,0#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t#$#\t\t\t";
+                                startListData = "$STARTLCognome\tNome\tNaz\tS\tAnno\tSocietà\tCo\tRifer.#$#0\t0\t0\t0\t0\t0\t2\t2#$#0\t0\t0\t0\t0\t0\t2\t2#$#ATHELTE 1\t\tNAT\t \t\t\t1\t#$#ATHELTE 2\t\tNAT\t \t\t\t2\t#$#ATHELTE 3\t\tNAT\t \t\t\t3\t#$#ATHELTE 4\t\tNAT\t \t\t\t4\t#$#ATHELTE 5\t\tNAT\t \t\t\t5\t#$#ATHELTE 6\t\tNAT\t \t\t\t6\t#$#ATHELTE 7\t\tNAT\t \t\t\t7\t#$#ATHELTE 8\t\tNAT\t \t\t\t8\t#$#ATHELTE 9\t\tNAT\t \t\t\t9\t#$#";
                             }
                             else
                             {
-                                t = "$STARTT0Pos\tNum\tTempo\tDist.\tNome\tNaz#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#";
-                                t2 = "$STARTT1Pos\tNum\tTempo\tDist.\tNome\tNaz#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#";
-                                t3 = "$STARTLCognome\tNome\tNaz\tS\tAnno\tSocietà\tCo\tRifer.#$#0\t0\t0\t0\t0\t0\t2\t2#$#0\t0\t0\t0\t0\t0\t2\t2#$#";
+                                finishData = "$STARTT0Pos\tNum\tTempo\tDist.\tNome\tNaz#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#";
+                                intermediateData = "$STARTT1Pos\tNum\tTempo\tDist.\tNome\tNaz#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#";
+                                startListData = "$STARTLCognome\tNome\tNaz\tS\tAnno\tSocietà\tCo\tRifer.#$#0\t0\t0\t0\t0\t0\t2\t2#$#0\t0\t0\t0\t0\t0\t2\t2#$#";
                             }
                         }
 
@@ -447,15 +445,15 @@ namespace ToolboxLibrary
                             if (!ControlsBlocked()
                                 && MessageBox.Show(ml.ml_string(106, "Aggiungere celle di esempio?"), string.Empty, MessageBoxButtons.YesNo) == DialogResult.Yes)
                             {
-                                t = "$STARTT0Rank\tNum\tTime\tGap\tName\tNat#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#1\t1\t5,0\t0,0\tATHELTE 1\tNAT#$#2\t2\t5,7\t+0,7\tATHELTE 2\tNAT#$#3\t3\t6,0\t+1,0\tATHELTE 3\tNAT#$#4\t4\t7,0\t+2,0\tATHELTE 4\tNAT#$#5\t5\t8,0\t+3,0\tATHELTE 5\tNAT#$#6\t6\t9,0\t+4,0\tATHELTE 6\tNAT#$#7\t7\t10,0\t+5,0\tATHELTE 7\tNAT#$#8\t8\t11,0\t+6,0\tATHELTE 8\tNAT#$#9\t9\t12,0\t+7,0\tATHELTE 9\tNAT#$#10\t10\t13,0\t+8,0\tATHELTE 10\tNAT#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t";
-                                t2 = "$STARTT1Rank\tNum\tTime\tGap\tName\tNat#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#";
-                                t3 = "$STARTLOrder\tBib\tSurname\tName\tNat\tDiscipl.\tS\tCategory\tClub#$#2\t2\t0\t0\t0\t0\t0\t0\t0#$#2\t2\t0\t0\t0\t0\t0\t0\t0#$#1\t1\tATHELTE 1\t\tNAT\t\t \t\t#$#2\t2\tATHELTE 2\t\tNAT\t\t \t\t#$#3\t3\tATHELTE 3\t\tNAT\t\t \t\t#$#4\t4\tATHELTE 4\t\tNAT\t\t \t\t#$#5\t5\tATHELTE 5\t\tNAT\t\t \t\t#$#6\t6\tATHELTE 6\t\tNAT\t\t \t\t#$#7\t7\tATHELTE 7\t\tNAT\t\t \t\t#$#8\t8\tATHELTE 8\t\tNAT\t\t \t\t#$#9\t9\tATHELTE 9\t\tNAT\t\t \t\t#$#";
+                                finishData = "$STARTT0Rank\tNum\tTime\tGap\tName\tNat#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#1\t1\t5,0\t0,0\tATHELTE 1\tNAT#$#2\t2\t5,7\t+0,7\tATHELTE 2\tNAT#$#3\t3\t6,0\t+1,0\tATHELTE 3\tNAT#$#4\t4\t7,0\t+2,0\tATHELTE 4\tNAT#$#5\t5\t8,0\t+3,0\tATHELTE 5\tNAT#$#6\t6\t9,0\t+4,0\tATHELTE 6\tNAT#$#7\t7\t10,0\t+5,0\tATHELTE 7\tNAT#$#8\t8\t11,0\t+6,0\tATHELTE 8\tNAT#$#9\t9\t12,0\t+7,0\tATHELTE 9\tNAT#$#10\t10\t13,0\t+8,0\tATHELTE 10\tNAT#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t#$#\t\t\t\t\t";
+                                intermediateData = "$STARTT1Rank\tNum\tTime\tGap\tName\tNat#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#";
+                                startListData = "$STARTLOrder\tBib\tSurname\tName\tNat\tDiscipl.\tS\tCategory\tClub#$#2\t2\t0\t0\t0\t0\t0\t0\t0#$#2\t2\t0\t0\t0\t0\t0\t0\t0#$#1\t1\tATHELTE 1\t\tNAT\t\t \t\t#$#2\t2\tATHELTE 2\t\tNAT\t\t \t\t#$#3\t3\tATHELTE 3\t\tNAT\t\t \t\t#$#4\t4\tATHELTE 4\t\tNAT\t\t \t\t#$#5\t5\tATHELTE 5\t\tNAT\t\t \t\t#$#6\t6\tATHELTE 6\t\tNAT\t\t \t\t#$#7\t7\tATHELTE 7\t\tNAT\t\t \t\t#$#8\t8\tATHELTE 8\t\tNAT\t\t \t\t#$#9\t9\tATHELTE 9\t\tNAT\t\t \t\t#$#";
                             }
                             else
                             {
-                                t = "$STARTT0Rank\tName\tClub\tTime#$#2\t0\t0\t2#$#2\t0\t0\t2#$#";
-                                t2 = "$STARTT1Rank\tName\tClub\tTime#$#2\t0\t0\t2#$#2\t0\t0\t2#$#";
-                                t3 = "$STARTLOrder\tBib\tSurname\tName\tNat\tDiscipl.\tS\tCategory\tClub#$#2\t2\t0\t0\t0\t0\t0\t0\t0#$#2\t2\t0\t0\t0\t0\t0\t0\t0#$#";
+                                finishData = "$STARTT0Rank\tName\tClub\tTime#$#2\t0\t0\t2#$#2\t0\t0\t2#$#";
+                                intermediateData = "$STARTT1Rank\tName\tClub\tTime#$#2\t0\t0\t2#$#2\t0\t0\t2#$#";
+                                startListData = "$STARTLOrder\tBib\tSurname\tName\tNat\tDiscipl.\tS\tCategory\tClub#$#2\t2\t0\t0\t0\t0\t0\t0\t0#$#2\t2\t0\t0\t0\t0\t0\t0\t0#$#";
                             }
                         }
                         else
@@ -463,15 +461,15 @@ namespace ToolboxLibrary
                             if (!ControlsBlocked()
                                 && MessageBox.Show(ml.ml_string(106, "Aggiungere celle di esempio?"), string.Empty, MessageBoxButtons.YesNo) == DialogResult.Yes)
                             {
-                                t = "$STARTT0Pos\tNum\tTempo\tDist.\tNome\tNaz#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#1\t1\t5,0\t0,0\tATHELTE 1\tNAT#$#2\t2\t5,7\t+0,7\tATHELTE 2\tNAT#$#3\t3\t6,0\t+1,0\tATHELTE 3\tNAT#$#4\t4\t7,0\t+2,0\tATHELTE 4\tNAT#$#5\t5\t8,0\t+3,0\tATHELTE 5\tNAT#$#6\t6\t9,0\t+4,0\tATHELTE 6\tNAT#$#7\t7\t10,0\t+5,0\tATHELTE 7\tNAT#$#8\t8\t11,0\t+6,0\tATHELTE 8\tNAT#$#9\t9\t12,0\t+7,0\tATHELTE 9\tNAT#$#10\t10\t13,0\t+8,0\tATHELTE 10\tNAT#$#";
-                                t2 = "$STARTT1Pos\tNum\tTempo\tDist.\tNome\tNaz#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#";
-                                t3 = "$STARTLOrdine\tPett.\tCognome\tNome\tNaz\tDiscipl.\tS\tCategoria\tSocietà#$#2\t2\t0\t0\t0\t0\t0\t0\t0#$#2\t2\t0\t0\t0\t0\t0\t0\t0#$#1\t1\tATHELTE 1\t\tNAT\t\t \t\t#$#2\t2\tATHELTE 2\t\tNAT\t\t \t\t#$#3\t3\tATHELTE 3\t\tNAT\t\t \t\t#$#4\t4\tATHELTE 4\t\tNAT\t\t \t\t#$#5\t5\tATHELTE 5\t\tNAT\t\t \t\t#$#6\t6\tATHELTE 6\t\tNAT\t\t \t\t#$#7\t7\tATHELTE 7\t\tNAT\t\t \t\t#$#8\t8\tATHELTE 8\t\tNAT\t\t \t\t#$#9\t9\tATHELTE 9\t\tNAT\t\t \t\t#$#";
+                                finishData = "$STARTT0Pos\tNum\tTempo\tDist.\tNome\tNaz#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#1\t1\t5,0\t0,0\tATHELTE 1\tNAT#$#2\t2\t5,7\t+0,7\tATHELTE 2\tNAT#$#3\t3\t6,0\t+1,0\tATHELTE 3\tNAT#$#4\t4\t7,0\t+2,0\tATHELTE 4\tNAT#$#5\t5\t8,0\t+3,0\tATHELTE 5\tNAT#$#6\t6\t9,0\t+4,0\tATHELTE 6\tNAT#$#7\t7\t10,0\t+5,0\tATHELTE 7\tNAT#$#8\t8\t11,0\t+6,0\tATHELTE 8\tNAT#$#9\t9\t12,0\t+7,0\tATHELTE 9\tNAT#$#10\t10\t13,0\t+8,0\tATHELTE 10\tNAT#$#";
+                                intermediateData = "$STARTT1Pos\tNum\tTempo\tDist.\tNome\tNaz#$#2\t2\t2\t2\t0\t0#$#2\t2\t2\t2\t0\t0#$#";
+                                startListData = "$STARTLOrdine\tPett.\tCognome\tNome\tNaz\tDiscipl.\tS\tCategoria\tSocietà#$#2\t2\t0\t0\t0\t0\t0\t0\t0#$#2\t2\t0\t0\t0\t0\t0\t0\t0#$#1\t1\tATHELTE 1\t\tNAT\t\t \t\t#$#2\t2\tATHELTE 2\t\tNAT\t\t \t\t#$#3\t3\tATHELTE 3\t\tNAT\t\t \t\t#$#4\t4\tATHELTE 4\t\tNAT\t\t \t\t#$#5\t5\tATHELTE 5\t\tNAT\t\t \t\t#$#6\t6\tATHELTE 6\t\tNAT\t\t \t\t#$#7\t7\tATHELTE 7\t\tNAT\t\t \t\t#$#8\t8\tATHELTE 8\t\tNAT\t\t \t\t#$#9\t9\tATHELTE 9\t\tNAT\t\t \t\t#$#";
                             }
                             else
                             {
-                                t = "$STARTT0Pos\tNome\tSocietà\tTempo#$#2\t0\t0\t2#$#2\t0\t0\t2#$#";
-                                t2 = "$STARTT1Pos\tNome\tSocietà\tTempo#$#2\t0\t0\t2#$#2\t0\t0\t2#$#";
-                                t3 = "$STARTLOrdine\tPett.\tCognome\tNome\tNaz\tDiscipl.\tS\tCategoria\tSocietà#$#2\t2\t0\t0\t0\t0\t0\t0\t0#$#2\t2\t0\t0\t0\t0\t0\t0\t0#$#";
+                                finishData = "$STARTT0Pos\tNome\tSocietà\tTempo#$#2\t0\t0\t2#$#2\t0\t0\t2#$#";
+                                intermediateData = "$STARTT1Pos\tNome\tSocietà\tTempo#$#2\t0\t0\t2#$#2\t0\t0\t2#$#";
+                                startListData = "$STARTLOrdine\tPett.\tCognome\tNome\tNaz\tDiscipl.\tS\tCategoria\tSocietà#$#2\t2\t0\t0\t0\t0\t0\t0\t0#$#2\t2\t0\t0\t0\t0\t0\t0\t0#$#";
                             }
                         }
                         break;
@@ -487,15 +485,15 @@ namespace ToolboxLibrary
                 // changing RankType later does not reload the layout.
                 if (RankType == GridType.RankFinish)
                 {
-                    str = t;
+                    str = finishData;
                 }
                 else if (RankType == GridType.RankIntermediate)
                 {
-                    str = t2;
+                    str = intermediateData;
                 }
                 else
                 {
-                    str = t3;
+                    str = startListData;
                 }
                 this.SetText(str);
 
@@ -1017,12 +1015,12 @@ namespace ToolboxLibrary
         /// <returns>Vettore con le larghezze delle colonne</returns>
         public int[] ColsWidth()
         {
-            int[] iC = new int[columnModelGrid.Columns.Count];
+            int[] widths = new int[columnModelGrid.Columns.Count];
             for (int i = 0; i < columnModelGrid.Columns.Count; i++)
             {
-                iC[i] = columnModelGrid.Columns[i].Width;
+                widths[i] = columnModelGrid.Columns[i].Width;
             }
-            return iC;
+            return widths;
         }
 
         /// <summary>
@@ -1290,8 +1288,8 @@ namespace ToolboxLibrary
                                         // non-numeric or empty code is swallowed by the catch. The
                                         // index was already advanced before the conversion, so the
                                         // fields after it stay in step.
-                                        int a = Convert.ToInt32(datas[intTabCount++]);
-                                        switch (a)
+                                        int alignmentCode = Convert.ToInt32(datas[intTabCount++]);
+                                        switch (alignmentCode)
                                         {
                                             case 0:
                                                 columnModelGrid.Columns[colCount].Alignment = ColumnAlignment.Left;
@@ -1628,10 +1626,8 @@ namespace ToolboxLibrary
         {
             // Get the collection of properties
             PropertyDescriptorCollection pdc = TypeDescriptor.GetProperties(this, attributes, true);
-            // Perform Filter
-            PropertyDescriptorCollection pdc2 = FilterProperties(pdc);
-            // The property grid sees only the filtered, sorted list.
-            return pdc2;
+            // Perform Filter; the property grid sees only the filtered, sorted list.
+            return FilterProperties(pdc);
         }
 
 
