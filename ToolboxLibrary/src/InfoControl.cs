@@ -142,8 +142,7 @@ namespace ToolboxLibrary
 
         public string GetStringToSend()
         {
-            string strResult = string.Empty;
-            return strResult;
+            return string.Empty;
         }
 
 
@@ -208,7 +207,7 @@ namespace ToolboxLibrary
 
         #endregion Overrides
 
-        #region Private
+        #region Fade
 
         public void SetFadeFromString(string fade)
         {
@@ -226,7 +225,7 @@ namespace ToolboxLibrary
         }
 
 
-        #endregion Private
+        #endregion Fade
 
 
 
@@ -238,7 +237,7 @@ namespace ToolboxLibrary
         #region ICustomTypeDescriptor impl
         private PropertyDescriptorCollection FilterProperties(PropertyDescriptorCollection pdc)
         {
-            ArrayList arr = new ArrayList();
+            ArrayList hiddenNames = new ArrayList();
 
             // This array is the list of properties hidden from the PropertyGrid.
             string[] names = new string[] {
@@ -294,14 +293,14 @@ namespace ToolboxLibrary
 	    };
             foreach (string name in names)
             {
-                arr.Add(name.Trim());
+                hiddenNames.Add(name.Trim());
             }
 
             PropertyDescriptorCollection filteredPDC = new PropertyDescriptorCollection(new PropertyDescriptor[0]);
 
             foreach (PropertyDescriptor pd in pdc)
             {
-                if (!arr.Contains(pd.Name))
+                if (!hiddenNames.Contains(pd.Name))
                 {
                     filteredPDC.Add(pd);
                 }

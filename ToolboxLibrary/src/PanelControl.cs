@@ -109,13 +109,13 @@ namespace ToolboxLibrary
                 // Exact type comparison: a subclass of one of these controls gets no data, and
                 // other controls are skipped.
                 if (t == typeof(DataControl))
-                    ((control as DataControl)).DataString(data, datas, specialSetting);
+                    (control as DataControl).DataString(data, datas, specialSetting);
                 else if (t == typeof(GridControl))
-                    ((control as GridControl)).DataString(data, datas, specialSetting);
+                    (control as GridControl).DataString(data, datas, specialSetting);
                 else if (t == typeof(VideoControl))
-                    ((control as VideoControl)).DataString(data, datas, specialSetting);
+                    (control as VideoControl).DataString(data, datas, specialSetting);
                 else if (t == typeof(PanelControl))
-                    ((control as PanelControl)).DataString(data, datas, specialSetting);
+                    (control as PanelControl).DataString(data, datas, specialSetting);
             }
         }
 
@@ -161,7 +161,6 @@ namespace ToolboxLibrary
             get { return imageLayout; }
             set {
                 this.BackgroundImageLayout = imageLayout = value;
-                imageLayout = value;
                 this.Invalidate();
             }
         }
@@ -324,9 +323,7 @@ namespace ToolboxLibrary
             System.ComponentModel.PropertyDescriptorCollection baseProperties =
             TypeDescriptor.GetProperties(this, attributes, true);
 
-            System.ComponentModel.PropertyDescriptorCollection myProperties =
-                   this.FilterProperties(baseProperties);
-            return myProperties;
+            return this.FilterProperties(baseProperties);
         
         }
 
@@ -339,9 +336,7 @@ namespace ToolboxLibrary
             System.ComponentModel.PropertyDescriptorCollection baseProperties =
             TypeDescriptor.GetProperties(this, true);
 
-            System.ComponentModel.PropertyDescriptorCollection myProperties =
-                   this.FilterProperties(baseProperties);
-            return myProperties;
+            return this.FilterProperties(baseProperties);
 
         }
 
