@@ -4,7 +4,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using System.Drawing.Imaging;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 
@@ -82,7 +81,7 @@ namespace ToolboxLibrary
             // image.
             onFrameChange = new EventHandler(OnFrameChanged);
             // Lock guarding the image field between the setter and painting.
-            obj = new Object();
+            imageLock = new Object();
 
             this.Margin = new Padding(0);
 
@@ -128,7 +127,7 @@ namespace ToolboxLibrary
 
         Image image;
         EventHandler onFrameChange;
-        Object obj;
+        Object imageLock;
 
         /// <summary>
         /// Get/Set Image object to the control
@@ -138,11 +137,11 @@ namespace ToolboxLibrary
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
         public Image Image
         {
-            get { lock (obj) { return image; } }
+            get { lock (imageLock) { return image; } }
 
             set
             {
-                lock (obj)
+                lock (imageLock)
                 {
                     // The previous clone leaves the animator and is released.
                     if (this.image != null)
@@ -159,15 +158,10 @@ namespace ToolboxLibrary
                         return;
                     }
 
-                    // 1) Clone and remember the image to be displayed
+                    // Clone and remember the image to be displayed
                     this.image = (Image)value.Clone();
 
-                    // 2) Look how many frames the animation consists of
-                    FrameDimension dimension = new FrameDimension(value.FrameDimensionsList[0]);
-                    int frameCount = value.GetFrameCount(dimension);
-
-
-                    // 3) Animate the remembered image
+                    // Animate the remembered image
                     ImageAnimator.Animate(this.image, onFrameChange);
                     Invalidate();
                 }
@@ -187,7 +181,7 @@ namespace ToolboxLibrary
             {
                 // The Image getter takes this same lock again; Monitor locks are reentrant, so
                 // this does not deadlock.
-                lock (obj)
+                lock (imageLock)
                 {
 
                     if (this.BackgroundImageLayout == ImageLayout.Stretch)
@@ -200,8 +194,8 @@ namespace ToolboxLibrary
                         // Scales by the smaller ratio and centres on the other axis. Control
                         // 200x100 with image 400x400: zoomX 0.5, zoomY 0.25, so 100x100 drawn at
                         // x=(200-100)/2=50.
-                        double zoomX = (double)this.Width / (double)Image.Width;
-                        double zoomY = (double)this.Height / (double)Image.Height;
+                        double zoomX = (double)this.Width / Image.Width;
+                        double zoomY = (double)this.Height / Image.Height;
 
                         if (zoomX < zoomY)
                         {
@@ -229,7 +223,7 @@ namespace ToolboxLibrary
         private void OnFrameChanged(object o, EventArgs e)
         {
             // Make the next frame ready for rendering, under the lock that painting holds
-            lock (obj)
+            lock (imageLock)
             {
                 ImageAnimator.UpdateFrames(image);
             }
@@ -306,9 +300,9 @@ namespace ToolboxLibrary
         /// </summary>
         private PropertyDescriptorCollection FilterProperties(PropertyDescriptorCollection pdc)
         {
-            ArrayList derivateds = new ArrayList();
+            ArrayList hiddenNames = new ArrayList();
 
-            string[] arrayString = {
+            string[] names = {
                                   "AcceptButton \t\t\t     ",
                                   "AccessibleDescription \t\t     ",
                                   "AccessibleName \t\t     ",
@@ -359,10 +353,10 @@ namespace ToolboxLibrary
                              };
 
 
-            foreach (String s in arrayString)
+            foreach (String s in names)
             {
                 // Trimming strips the tab and space padding so only the bare name is compared.
-                derivateds.Add(s.Trim());
+                hiddenNames.Add(s.Trim());
             }
             
             // Builds a new collection, leaving the incoming one untouched and keeping its order.
@@ -370,7 +364,7 @@ namespace ToolboxLibrary
             
             foreach (PropertyDescriptor pd in pdc)
             {
-                if (!derivateds.Contains(pd.Name))
+                if (!hiddenNames.Contains(pd.Name))
                     filteredPdc.Add(pd);
             }
             
@@ -415,7 +409,7 @@ namespace ToolboxLibrary
              // Passing true bypasses this ICustomTypeDescriptor implementation, so the lookup does
              // not recurse back into GetProperties.
              PropertyDescriptorCollection pdc = TypeDescriptor.GetProperties(this, attributes, true);
-             return this.FilterProperties(pdc);;
+             return this.FilterProperties(pdc);
         }
 
         PropertyDescriptorCollection ICustomTypeDescriptor.GetProperties()
