@@ -221,8 +221,8 @@ namespace ToolboxLibrary
                 }
                 else if (imageLayout == ImageLayout.Zoom)
                 {
-                    double zx = ((double)Width / (double)Image.Width);
-                    double zy = ((double)Height / (double)Image.Height);
+                    double zx = (double)Width / Image.Width;
+                    double zy = (double)Height / Image.Height;
 
                     // The smaller scale factor wins so the whole image fits, and it is centred on
                     // the other axis. For example, with a 200x100 control and a 100x100 image,
@@ -358,16 +358,16 @@ namespace ToolboxLibrary
 
             string passedText = text;
 
-            float Lenght = g.MeasureString(passedText, font).Width;
+            float length = g.MeasureString(passedText, font).Width;
             // The loop cuts one character and appends a dot until the text fits or a single
             // character is left. For example, "Hello" becomes "Hel.", then "He.", "H.", and at the
             // very least ".". Text of one character or less is returned unchanged.
             int index = passedText.Length - 1;
 
-            while (Lenght > maxSizeInPixels && index > 0)
+            while (length > maxSizeInPixels && index > 0)
             {
                 passedText = passedText.Substring(0, --index) + '.';
-                Lenght = g.MeasureString(passedText, font).Width;
+                length = g.MeasureString(passedText, font).Width;
             }
             return passedText;
         }
@@ -378,7 +378,7 @@ namespace ToolboxLibrary
         /// </summary> 
         private PropertyDescriptorCollection FilterProperties(PropertyDescriptorCollection pdc)
         {
-            ArrayList a = new ArrayList();
+            ArrayList hiddenNames = new ArrayList();
             string[] hideProperty = 
 	              {  
 	                    "AcceptButton        ",
@@ -438,7 +438,7 @@ namespace ToolboxLibrary
                 // The names are padded with spaces, and Trim strips them so they can match p.Name.
                 // The match is exact and case-sensitive, and names the control does not have
                 // simply never match.
-                a.Add(h.Trim());
+                hiddenNames.Add(h.Trim());
             }
 
             //Then Remove all propteries
@@ -446,7 +446,7 @@ namespace ToolboxLibrary
 
             foreach (PropertyDescriptor p in pdc)
             {
-                if (!a.Contains(p.Name))
+                if (!hiddenNames.Contains(p.Name))
                 {
                     pdc1.Add(p);
                 }
