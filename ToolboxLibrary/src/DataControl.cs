@@ -57,7 +57,7 @@ namespace ToolboxLibrary
             {
                 _typeDataControl = value;
                 // The placeholder text and alignment are re-applied on every type change, because
-                // firstValue is never cleared in the shown code.
+                // firstValue is never cleared.
                 if (firstValue)
                 {
                     DefaultValue();
@@ -1519,9 +1519,6 @@ namespace ToolboxLibrary
             float startX = 0;
             float charWidth, heightResult, colonWidth, numberWidth, letterHeight;
 
-            List<float> chWidthList = new List<float>();
-            Graphics g = e.Graphics;
-
             StringFormatFlags flags = StringFormatFlags.FitBlackBox | StringFormatFlags.MeasureTrailingSpaces;
             // The generic typographic format is cloned because its flags are changed below.
             // Changing them on the shared instance would affect every other user of it.
@@ -1613,8 +1610,6 @@ namespace ToolboxLibrary
                         startX -= charWidth;
                         using (SolidBrush foreBrush = new SolidBrush(ForeColor))
                             e.Graphics.DrawString(ch.ToString(), Font, foreBrush, startX , letterHeight, strFormatTrimSpace);
-
-                        chWidthList.Add(charWidth);
                     }
                     break;
                     
