@@ -1455,7 +1455,7 @@ namespace ToolboxLibrary
         #region FILTER_PROPERTIES
         private PropertyDescriptorCollection FilterProperties(PropertyDescriptorCollection pdc)
         {
-            ArrayList a = new ArrayList();
+            ArrayList hiddenNames = new ArrayList();
 
             // Names are padded with whitespace that is trimmed before comparison; a repeated name
             // is harmless.
@@ -1513,7 +1513,7 @@ namespace ToolboxLibrary
                     };
             foreach (string s in str_properties)
             {
-                a.Add(s.Trim());
+                hiddenNames.Add(s.Trim());
             }
 
             PropertyDescriptorCollection newPDC = new PropertyDescriptorCollection(new PropertyDescriptor[] { });
@@ -1522,7 +1522,7 @@ namespace ToolboxLibrary
             // before a strictly greater name.
             foreach (PropertyDescriptor p in pdc)
             {
-                if (!a.Contains(p.Name))
+                if (!hiddenNames.Contains(p.Name))
                 {
                     int i;
                     for (i = 0; i < newPDC.Count; i++)

@@ -599,7 +599,7 @@ namespace ToolboxLibrary
             // exact and case-sensitive, so every name must match the property name character for
             // character. The duplicate TabIndex and names this control does not have are harmless,
             // because they simply match nothing.
-            string[] defaultarray = { "AcceptButton 			     ",
+            string[] names = { "AcceptButton 			     ",
 		"AccessibleDescription			     ",
 		"AccessibleName			     ",
 		"AccessibleRole			     ",
@@ -648,10 +648,10 @@ namespace ToolboxLibrary
 		"UseWaitCursor			     ",
 		"WindowState			     "};
 
-            ArrayList propArray = new ArrayList();
-            foreach (string value in defaultarray)
+            ArrayList hiddenNames = new ArrayList();
+            foreach (string value in names)
             {
-                propArray.Add(value.Trim());
+                hiddenNames.Add(value.Trim());
             }
 
             PropertyDescriptorCollection pdcn = new PropertyDescriptorCollection(new PropertyDescriptor[0]);
@@ -659,7 +659,7 @@ namespace ToolboxLibrary
             {
                 // Properties not in the list are copied in their original order. If no name
                 // matches, the result holds every property.
-                if (!propArray.Contains(pd.Name))
+                if (!hiddenNames.Contains(pd.Name))
                     pdcn.Add(pd);
             }
 
