@@ -19,37 +19,37 @@ namespace MLRuntime
         /// <summary>
         /// Event triggered when the host application need to be rebound to current localization ressources.
         /// </summary>
-        private static LanguageChangedDelegate __LanguageChanged;
+        private static LanguageChangedDelegate _LanguageChanged;
         public static event LanguageChangedDelegate LanguageChanged
         {
             add
             {
-                LanguageChangedDelegate languageChanged = __LanguageChanged;
+                LanguageChangedDelegate languageChanged = _LanguageChanged;
                 LanguageChangedDelegate comparand;
                 do
                 {
                     comparand = languageChanged;
                     // Delegates are immutable, so Combine builds a new list and never alters the
                     // one other threads may be invoking.
-                    LanguageChangedDelegate value2 = (LanguageChangedDelegate)Delegate.Combine(comparand, value);
+                    LanguageChangedDelegate combined = (LanguageChangedDelegate)Delegate.Combine(comparand, value);
                     // Publishes the new list only if no other thread changed the field since it
                     // was read; otherwise the returned current value becomes the next comparand
                     // and the loop retries.
-                    languageChanged = System.Threading.Interlocked.CompareExchange<LanguageChangedDelegate>(ref __LanguageChanged, value2, comparand);
+                    languageChanged = System.Threading.Interlocked.CompareExchange<LanguageChangedDelegate>(ref _LanguageChanged, combined, comparand);
                 }
                 while (languageChanged != comparand);
             }
             remove
             {
-                LanguageChangedDelegate languageChanged = __LanguageChanged;
+                LanguageChangedDelegate languageChanged = _LanguageChanged;
                 LanguageChangedDelegate comparand;
                 do
                 {
                     comparand = languageChanged;
                     // Removing a handler that was never added returns the same list, so the
                     // exchange succeeds and nothing changes.
-                    LanguageChangedDelegate value2 = (LanguageChangedDelegate)Delegate.Remove(comparand, value);
-                    languageChanged = System.Threading.Interlocked.CompareExchange<LanguageChangedDelegate>(ref __LanguageChanged, value2, comparand);
+                    LanguageChangedDelegate remaining = (LanguageChangedDelegate)Delegate.Remove(comparand, value);
+                    languageChanged = System.Threading.Interlocked.CompareExchange<LanguageChangedDelegate>(ref _LanguageChanged, remaining, comparand);
                 }
                 while (languageChanged != comparand);
             }
@@ -64,7 +64,7 @@ namespace MLRuntime
         {
             // Copy the field once so a subscriber removed on another thread between the null check
             // and the call cannot leave a null delegate to invoke.
-            LanguageChangedDelegate handler = __LanguageChanged;
+            LanguageChangedDelegate handler = _LanguageChanged;
             if (handler != null)
             {
                 // Subscribers run in the order they were added on the calling thread; an exception
