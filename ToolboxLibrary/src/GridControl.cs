@@ -1527,14 +1527,14 @@ namespace ToolboxLibrary
                     int i;
                     for (i = 0; i < newPDC.Count; i++)
                     {
-                        // only add string that are < than itemToAdd
+                        // stop at the first name greater than p's
                         if (p.DisplayName.CompareTo(newPDC[i].DisplayName) < 0)
                         {
                             break;
                         }
                     }
 
-                    // add itemToAdd
+                    // add p there, or at the end
                     if (i >= newPDC.Count)
                     {
                         newPDC.Add(p);
